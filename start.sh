@@ -1,0 +1,17 @@
+#!/usr/bin/env bash
+# Builds VX80App, starts the VX-80 stand-in on the pseudo-terminal /tmp/vx80 and starts the
+# program under Mono. Type /tmp/vx80 into the COM port box. Arguments go to the program
+# (for example a .vxa file to open).
+set -e
+cd "$(dirname "$0")"
+dotnet build src/VX80App.csproj -nologo -v q
+out=src/bin/Debug/net48
+data="${XDG_CONFIG_HOME:-$HOME/.config}/VX80App/data"
+mkdir -p "$data"
+[ -f "$data/DefSet.vxa" ] || cp "$out/DefSet.vxa" "$data/"
+bash stubs/vx80.sh /tmp/vx80 &
+stub=$!
+trap 'kill $stub 2>/dev/null' EXIT
+sleep 1
+echo "VX-80 stand-in: /tmp/vx80"
+LD_PRELOAD="$PWD/stubs/ptyioctl.so" MONO_IOMAP=all mono "$out/VX80App.exe" "$@"
