@@ -24,6 +24,7 @@ namespace VX80App
         private void serialPort1_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             string res = "";
+            string sLog = "";
             bool isHidden = pb_bHidden | pb_bHiddenEx;
             
             try
@@ -39,6 +40,7 @@ namespace VX80App
                         return;
                     }
                     res = serialPort1.ReadLine();
+                    sLog += res + "\n";
                     // Once pb_sWaitString already holds an app code such as RSV_MATCH or RSV_ERR,
                     // further lines are only logged. This keeps the first result from being
                     // overwritten.
@@ -184,18 +186,16 @@ namespace VX80App
             {
                 // A read failure is logged even when logging is hidden, unless pb_bHiddenEx is
                 // set. The wait is ended with RSV_ERR only if no result was recorded yet.
-                res = APPMSG_BGN_TAG + ex.Message + "";
+                sLog += APPMSG_BGN_TAG + ex.Message + "\n";
                 if (!IsInAppCode(pb_sWaitString, true))
                     pb_sWaitString = "RSV_ERR";
                 if (!pb_bHiddenEx) isHidden = false;
             }
-            // Only the last line read is logged. When several lines arrive in one event, the
-            // earlier ones are not shown.
-            res += "\n";
+            // Every line read in this call is logged, in order.
             if (!isHidden)
             {
                 AddRecievedDataDelegate d = new AddRecievedDataDelegate(AddRecievedData);
-                this.richTextBox1.BeginInvoke(d, new object[] { res });
+                this.richTextBox1.BeginInvoke(d, new object[] { sLog });
             }
         }
         /// <summary>

@@ -243,12 +243,11 @@ namespace VX80App
 				for (i=0; i<So.F_ARY.Length; i++)
 				{
 					NumericUpDown nudTmp	= (NumericUpDown)tabPageTime.Controls[NM_NUMBOX_FREQ + i.ToString()];
-					// This detects a fractional .5 part: adding 0.1 changes the rounded result
-					// only when the fraction is at least 0.4. Such values are stored in half-units
+					// A value with a fractional part (the box steps by 0.5) is stored in half-units
 					// with bit 15 set, so 95.5 is stored as 191 + 32768 = 32959. Whole values are
 					// stored directly, which requires them to stay below 32768 to remain
 					// distinguishable.
-					if (System.Math.Round((double)((double)nudTmp.Value + 0.1)) > System.Math.Round((double)nudTmp.Value))
+					if (nudTmp.Value != System.Math.Floor(nudTmp.Value))
 					{
 						nVal				= (int)System.Math.Round((double)((double)nudTmp.Value * 2.0d));	//Round((95.5) * 2.0d)
 						nVal				+= 32768;

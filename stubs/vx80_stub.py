@@ -4,10 +4,12 @@
 It keeps the device's settings in memory (the current settings, the stored profile and the
 factory values) and answers the AT commands VX80App sends, one command line at a time, on
 stdin/stdout. Joined to a pseudo-terminal with socat (see stubs/vx80.sh), its path is typed into
-the program's port box. Each result goes out as "\\r\\n" + text + "\\r\\n"; anything it does not
+the program's port box. With VX80_LOG set, it appends each command line it gets to that file.
+Each result goes out as "\\r\\n" + text + "\\r\\n"; anything it does not
 know, or a value out of range, gets ERROR.
 """
 import copy
+import os
 import re
 import sys
 
@@ -157,6 +159,7 @@ class VX80:
 
 def main():
     dev = VX80()
+    log = open(os.environ["VX80_LOG"], "a") if os.environ.get("VX80_LOG") else None
     buf = b""
     while True:
         data = sys.stdin.buffer.read1(4096)
@@ -167,6 +170,9 @@ def main():
         buf = parts.pop()
         for p in parts:
             if p.strip():
+                if log:
+                    log.write(p.decode("ascii", "replace") + "\n")
+                    log.flush()
                 sys.stdout.buffer.write(dev.line(p.decode("ascii", "replace")).encode("ascii"))
                 sys.stdout.buffer.flush()
 

@@ -96,6 +96,11 @@ namespace VX80App.Tests
 
         public void Run(Action a)
         {
+            if (Thread.CurrentThread == uiThread)
+            {
+                a();
+                return;
+            }
             lock (queue)
             {
                 if (uiThread == null)
@@ -160,6 +165,23 @@ namespace VX80App.Tests
         {
             get { return Run(() => Ctrl<RichTextBox>("richTextBox1").Text); }
         }
+        /// <summary>Pumps the UI thread until cond holds or 5 s pass.</summary>
+        public bool WaitFor(Func<bool> cond)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                if (Run(cond)) return true;
+                Thread.Sleep(50);
+            }
+            return false;
+        }
+        /// <summary>Sends one command through the form's own wait (WriteNeedResult2).</summary>
+        public bool Query(string cmd, string wait, short waitNum = 0, int waitTime = 3000, int overs = 2)
+        {
+            Set("pb_nWaitNum", waitNum);
+            Set("pb_bWaitDTMF28", wait == "DTMF28DAM");
+            return (bool)Call("WriteNeedResult2", (short)0, cmd, new byte[0], wait, waitTime, overs);
+        }
 
         public void Dispose()
         {
@@ -181,6 +203,8 @@ namespace VX80App.Tests
     public sealed class Stub : IDisposable
     {
         public readonly string PortPath = Path.Combine(Path.GetTempPath(), "vx80-test-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+        /// <summary>The command lines the stand-in got, one a line.</summary>
+        public string LogPath { get { return PortPath + ".log"; } }
         readonly Process proc;
 
         public static string Repo
@@ -195,14 +219,16 @@ namespace VX80App.Tests
 
         public Stub()
         {
-            proc = Process.Start(new ProcessStartInfo("bash", Path.Combine(Repo, "stubs", "vx80.sh") + " " + PortPath) { UseShellExecute = false });
+            ProcessStartInfo psi = new ProcessStartInfo("bash", Path.Combine(Repo, "stubs", "vx80.sh") + " " + PortPath) { UseShellExecute = false };
+            psi.EnvironmentVariables["VX80_LOG"] = LogPath;
+            proc = Process.Start(psi);
             for (int i = 0; i < 100 && !File.Exists(PortPath); i++) Thread.Sleep(100);
             Assert.True(File.Exists(PortPath), "stand-in did not start");
         }
 
         public void Dispose()
         {
-            try { proc.Kill(); proc.WaitForExit(5000); } catch { }
+            try { proc.Kill(); proc.WaitForExit(5000); File.Delete(LogPath); } catch { }
         }
     }
 }
