@@ -222,6 +222,9 @@ namespace VX80App
 			HookChgEvent(panelNoDip);
 			HookChgEvent(panelDip);
 			listBoxView.SelectedIndex = 0;
+			cmbVTS.SelectedIndex = 0;
+			cmbDipFrom.SelectedIndex = 0;
+			cmbDipTo.SelectedIndex = 0;
 			SetLogAreaSize(1);
 			txtBoxCmd.Focus();
 		}
@@ -303,12 +306,69 @@ namespace VX80App
 		private void ChgCtrlsEnabled1(bool bEnabled)
 		{
 			btnSet.Enabled = bEnabled;
+			chgSerRateToolStripMenuItem.Enabled = bEnabled;
+			initVX80ToolStripMenuItem.Enabled = bEnabled;
+			btnVTS.Enabled = bEnabled;
+			btnLastVTS.Enabled = bEnabled;
 		}
-		// フォームに設定が読み込まれた
+		// フォームに設定が読み込まれた（コピー機能も）
 		private void ChgCtrlsEnabled2(bool bEnabled)
 		{
 			panelNoDip.Enabled = bEnabled;
 			panelDip.Enabled = bEnabled;
+			cmbDipFrom.Enabled = bEnabled;
+			cmbDipTo.Enabled = bEnabled;
+			btnDipCopy.Enabled = bEnabled;
+		}
+
+		private void chgSerRateToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			if (pb_bExec) { Console.Beep(); return; }
+			pb_nInt = -1;
+			FormComSet frmChild = new FormComSet();
+			frmChild.ShowDialog(this);
+			int nRate = ChgSerRateVX80(pb_nInt);
+			if (nRate > 0)
+			{
+				// VX-80 が新しい速度になったので、その速度で開き直す
+				OpenAndConnect(true, true, nRate);
+			}
+		}
+		private void initVX80ToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			if (pb_bExec) { Console.Beep(); return; }
+			if (MessageBox.Show("VX-80本体の設定をすべて工場出荷時の設定に戻して保存します。 \nよろしいですか？ ", Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes) return;
+			if (InitVX80())
+			{
+				MessageBox.Show("VX-80本体を初期化しました。 ", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			}
+			else
+			{
+				MessageBox.Show("VX-80本体を初期化できませんでした。 ", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
+		}
+		private void btnVTS_Click(object sender, EventArgs e)
+		{
+			outputVTS(cmbVTS.SelectedIndex == 1, txtBoxVTS.Text);
+		}
+		private void btnLastVTS_Click(object sender, EventArgs e)
+		{
+			txtBoxVTS.Text = getLastVTS();
+		}
+		private void btnDipCopy_Click(object sender, EventArgs e)
+		{
+			SettingObj so = AppOrg.NewInitSetObj();
+			if (!GetFormSet(ref so))
+			{
+				MessageBox.Show("フォームの設定読込が失敗しました。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			// [コピー先]の「すべて」は 255
+			byte nTo = (cmbDipTo.SelectedIndex == 16) ? (byte)255 : (byte)cmbDipTo.SelectedIndex;
+			if (CopyDip(so, (byte)cmbDipFrom.SelectedIndex, nTo))
+			{
+				SetDataChgFlg(true);
+			}
 		}
 
 		/// <summary>
@@ -322,7 +382,7 @@ namespace VX80App
 					panelLog.Height = toolStripCmd.Height;
 					break;
 				case 2:
-					panelLog.Height = ClientSize.Height - menuStrip1.Height - toolStripPort.Height - statusStrip1.Height - 30;
+					panelLog.Height = ClientSize.Height - menuStrip1.Height - toolStripPort.Height - toolStripTool.Height - statusStrip1.Height - 30;
 					break;
 				default:
 					panelLog.Height = 200;

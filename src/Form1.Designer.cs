@@ -48,6 +48,8 @@ namespace VX80App
             this.fileSep7 = new System.Windows.Forms.ToolStripSeparator();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.chgSerRateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.initVX80ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.monitorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.monitorCopyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.monitorOutputToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -73,6 +75,18 @@ namespace VX80App
             this.btnOpnPortRead = new System.Windows.Forms.ToolStripButton();
             this.btnSet = new System.Windows.Forms.ToolStripButton();
             this.btnClosePort = new System.Windows.Forms.ToolStripButton();
+            this.toolStripTool = new System.Windows.Forms.ToolStrip();
+            this.toolStripLblVTS = new System.Windows.Forms.ToolStripLabel();
+            this.txtBoxVTS = new System.Windows.Forms.ToolStripTextBox();
+            this.cmbVTS = new System.Windows.Forms.ToolStripComboBox();
+            this.btnVTS = new System.Windows.Forms.ToolStripButton();
+            this.btnLastVTS = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSepTool = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripLblDipCopy = new System.Windows.Forms.ToolStripLabel();
+            this.cmbDipFrom = new System.Windows.Forms.ToolStripComboBox();
+            this.toolStripLblDipTo = new System.Windows.Forms.ToolStripLabel();
+            this.cmbDipTo = new System.Windows.Forms.ToolStripComboBox();
+            this.btnDipCopy = new System.Windows.Forms.ToolStripButton();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.toolStripStatusLblNoLoad = new System.Windows.Forms.ToolStripStatusLabel();
             this.panelLog = new System.Windows.Forms.Panel();
@@ -181,6 +195,7 @@ namespace VX80App
             this.lblAT_TL = new System.Windows.Forms.Label();
             this.menuStrip1.SuspendLayout();
             this.toolStripPort.SuspendLayout();
+            this.toolStripTool.SuspendLayout();
             this.statusStrip1.SuspendLayout();
             this.panelLog.SuspendLayout();
             this.toolStripCmd.SuspendLayout();
@@ -248,8 +263,21 @@ namespace VX80App
             //
             // toolToolStripMenuItem
             //
+            this.toolToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {this.chgSerRateToolStripMenuItem, this.initVX80ToolStripMenuItem});
             this.toolToolStripMenuItem.Name = "toolToolStripMenuItem";
             this.toolToolStripMenuItem.Text = "ツール(&T)";
+            //
+            // chgSerRateToolStripMenuItem
+            //
+            this.chgSerRateToolStripMenuItem.Name = "chgSerRateToolStripMenuItem";
+            this.chgSerRateToolStripMenuItem.Text = "VX-80本体のシリアル通信速度設定を変更(&R)...";
+            this.chgSerRateToolStripMenuItem.Click += new System.EventHandler(this.chgSerRateToolStripMenuItem_Click);
+            //
+            // initVX80ToolStripMenuItem
+            //
+            this.initVX80ToolStripMenuItem.Name = "initVX80ToolStripMenuItem";
+            this.initVX80ToolStripMenuItem.Text = "VX-80本体をまるごと初期化(&I)...";
+            this.initVX80ToolStripMenuItem.Click += new System.EventHandler(this.initVX80ToolStripMenuItem_Click);
             //
             // monitorToolStripMenuItem
             //
@@ -373,6 +401,41 @@ namespace VX80App
             this.btnClosePort.Name = "btnClosePort";
             this.btnClosePort.Text = "COMポートを閉じる";
             this.btnClosePort.Click += new System.EventHandler(this.btnClosePort_Click);
+            //
+            // toolStripTool
+            //
+            this.toolStripTool.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {this.toolStripLblVTS, this.txtBoxVTS, this.cmbVTS, this.btnVTS, this.btnLastVTS, this.toolStripSepTool, this.toolStripLblDipCopy, this.cmbDipFrom, this.toolStripLblDipTo, this.cmbDipTo, this.btnDipCopy});
+            this.toolStripTool.Name = "toolStripTool";
+            this.toolStripLblVTS.Name = "toolStripLblVTS";
+            this.toolStripLblVTS.Text = "発音:";
+            this.txtBoxVTS.Name = "txtBoxVTS";
+            this.txtBoxVTS.Size = new System.Drawing.Size(160, 25);
+            this.cmbVTS.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbVTS.Items.AddRange(new object[] {"AT#VTS", "AT#VTS12"});
+            this.cmbVTS.Name = "cmbVTS";
+            this.cmbVTS.Size = new System.Drawing.Size(90, 25);
+            this.btnVTS.Name = "btnVTS";
+            this.btnVTS.Text = "発音";
+            this.btnVTS.Click += new System.EventHandler(this.btnVTS_Click);
+            this.btnLastVTS.Name = "btnLastVTS";
+            this.btnLastVTS.Text = "最後の発音を取得";
+            this.btnLastVTS.Click += new System.EventHandler(this.btnLastVTS_Click);
+            this.toolStripSepTool.Name = "toolStripSepTool";
+            this.toolStripLblDipCopy.Name = "toolStripLblDipCopy";
+            this.toolStripLblDipCopy.Text = "DIP設定のコピー:";
+            this.cmbDipFrom.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbDipFrom.Items.AddRange(new object[] {"DIP 0", "DIP 1", "DIP 2", "DIP 3", "DIP 4", "DIP 5", "DIP 6", "DIP 7", "DIP 8", "DIP 9", "DIP 10", "DIP 11", "DIP 12", "DIP 13", "DIP 14", "DIP 15"});
+            this.cmbDipFrom.Name = "cmbDipFrom";
+            this.cmbDipFrom.Size = new System.Drawing.Size(75, 25);
+            this.toolStripLblDipTo.Name = "toolStripLblDipTo";
+            this.toolStripLblDipTo.Text = "→";
+            this.cmbDipTo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbDipTo.Items.AddRange(new object[] {"DIP 0", "DIP 1", "DIP 2", "DIP 3", "DIP 4", "DIP 5", "DIP 6", "DIP 7", "DIP 8", "DIP 9", "DIP 10", "DIP 11", "DIP 12", "DIP 13", "DIP 14", "DIP 15", "すべて"});
+            this.cmbDipTo.Name = "cmbDipTo";
+            this.cmbDipTo.Size = new System.Drawing.Size(75, 25);
+            this.btnDipCopy.Name = "btnDipCopy";
+            this.btnDipCopy.Text = "コピー";
+            this.btnDipCopy.Click += new System.EventHandler(this.btnDipCopy_Click);
             //
             // statusStrip1
             //
@@ -656,10 +719,10 @@ namespace VX80App
             // cmbATS39_exS
             //
             this.lblATS39_exS.AutoSize = true;
-            this.lblATS39_exS.Location = new System.Drawing.Point(282, 17);
+            this.lblATS39_exS.Location = new System.Drawing.Point(262, 17);
             this.lblATS39_exS.Name = "lblATS39_exS";
             this.lblATS39_exS.Text = "ATS39 (送信)";
-            this.cmbATS39_exS.Location = new System.Drawing.Point(382, 14);
+            this.cmbATS39_exS.Location = new System.Drawing.Point(362, 14);
             this.cmbATS39_exS.Name = "cmbATS39_exS";
             this.cmbATS39_exS.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbATS39_exS.Size = new System.Drawing.Size(130, 21);
@@ -668,10 +731,10 @@ namespace VX80App
             // cmbATS39_exR
             //
             this.lblATS39_exR.AutoSize = true;
-            this.lblATS39_exR.Location = new System.Drawing.Point(282, 47);
+            this.lblATS39_exR.Location = new System.Drawing.Point(262, 47);
             this.lblATS39_exR.Name = "lblATS39_exR";
             this.lblATS39_exR.Text = "ATS39 (受信)";
-            this.cmbATS39_exR.Location = new System.Drawing.Point(382, 44);
+            this.cmbATS39_exR.Location = new System.Drawing.Point(362, 44);
             this.cmbATS39_exR.Name = "cmbATS39_exR";
             this.cmbATS39_exR.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbATS39_exR.Size = new System.Drawing.Size(130, 21);
@@ -680,10 +743,10 @@ namespace VX80App
             // cmbATS40_ex
             //
             this.lblATS40_ex.AutoSize = true;
-            this.lblATS40_ex.Location = new System.Drawing.Point(282, 77);
+            this.lblATS40_ex.Location = new System.Drawing.Point(262, 77);
             this.lblATS40_ex.Name = "lblATS40_ex";
             this.lblATS40_ex.Text = "ATS40";
-            this.cmbATS40_ex.Location = new System.Drawing.Point(382, 74);
+            this.cmbATS40_ex.Location = new System.Drawing.Point(362, 74);
             this.cmbATS40_ex.Name = "cmbATS40_ex";
             this.cmbATS40_ex.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbATS40_ex.Size = new System.Drawing.Size(130, 21);
@@ -691,14 +754,14 @@ namespace VX80App
             //
             // chkBoxATS40_ex32
             //
-            this.chkBoxATS40_ex32.Location = new System.Drawing.Point(282, 104);
+            this.chkBoxATS40_ex32.Location = new System.Drawing.Point(262, 104);
             this.chkBoxATS40_ex32.Name = "chkBoxATS40_ex32";
             this.chkBoxATS40_ex32.AutoSize = true;
             this.chkBoxATS40_ex32.Text = "ATS40 +32";
             //
             // chkBoxATS40_ex64
             //
-            this.chkBoxATS40_ex64.Location = new System.Drawing.Point(282, 134);
+            this.chkBoxATS40_ex64.Location = new System.Drawing.Point(262, 134);
             this.chkBoxATS40_ex64.Name = "chkBoxATS40_ex64";
             this.chkBoxATS40_ex64.AutoSize = true;
             this.chkBoxATS40_ex64.Text = "ATS40 +64";
@@ -706,10 +769,10 @@ namespace VX80App
             // cmbATS41_ex
             //
             this.lblATS41_ex.AutoSize = true;
-            this.lblATS41_ex.Location = new System.Drawing.Point(282, 167);
+            this.lblATS41_ex.Location = new System.Drawing.Point(262, 167);
             this.lblATS41_ex.Name = "lblATS41_ex";
             this.lblATS41_ex.Text = "ATS41 (通信速度)";
-            this.cmbATS41_ex.Location = new System.Drawing.Point(382, 164);
+            this.cmbATS41_ex.Location = new System.Drawing.Point(362, 164);
             this.cmbATS41_ex.Name = "cmbATS41_ex";
             this.cmbATS41_ex.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbATS41_ex.Size = new System.Drawing.Size(130, 21);
@@ -718,10 +781,10 @@ namespace VX80App
             // cmbAT_C
             //
             this.lblAT_C.AutoSize = true;
-            this.lblAT_C.Location = new System.Drawing.Point(282, 197);
+            this.lblAT_C.Location = new System.Drawing.Point(262, 197);
             this.lblAT_C.Name = "lblAT_C";
             this.lblAT_C.Text = "AT&&C";
-            this.cmbAT_C.Location = new System.Drawing.Point(382, 194);
+            this.cmbAT_C.Location = new System.Drawing.Point(362, 194);
             this.cmbAT_C.Name = "cmbAT_C";
             this.cmbAT_C.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbAT_C.Size = new System.Drawing.Size(130, 21);
@@ -730,10 +793,10 @@ namespace VX80App
             // cmbAT_D
             //
             this.lblAT_D.AutoSize = true;
-            this.lblAT_D.Location = new System.Drawing.Point(282, 227);
+            this.lblAT_D.Location = new System.Drawing.Point(262, 227);
             this.lblAT_D.Name = "lblAT_D";
             this.lblAT_D.Text = "AT&&D";
-            this.cmbAT_D.Location = new System.Drawing.Point(382, 224);
+            this.cmbAT_D.Location = new System.Drawing.Point(362, 224);
             this.cmbAT_D.Name = "cmbAT_D";
             this.cmbAT_D.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbAT_D.Size = new System.Drawing.Size(130, 21);
@@ -742,10 +805,10 @@ namespace VX80App
             // cmbAT_K
             //
             this.lblAT_K.AutoSize = true;
-            this.lblAT_K.Location = new System.Drawing.Point(282, 257);
+            this.lblAT_K.Location = new System.Drawing.Point(262, 257);
             this.lblAT_K.Name = "lblAT_K";
             this.lblAT_K.Text = "AT&&K";
-            this.cmbAT_K.Location = new System.Drawing.Point(382, 254);
+            this.cmbAT_K.Location = new System.Drawing.Point(362, 254);
             this.cmbAT_K.Name = "cmbAT_K";
             this.cmbAT_K.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbAT_K.Size = new System.Drawing.Size(130, 21);
@@ -755,10 +818,10 @@ namespace VX80App
             // cmbAT_S
             //
             this.lblAT_S.AutoSize = true;
-            this.lblAT_S.Location = new System.Drawing.Point(282, 287);
+            this.lblAT_S.Location = new System.Drawing.Point(262, 287);
             this.lblAT_S.Name = "lblAT_S";
             this.lblAT_S.Text = "AT&&S";
-            this.cmbAT_S.Location = new System.Drawing.Point(382, 284);
+            this.cmbAT_S.Location = new System.Drawing.Point(362, 284);
             this.cmbAT_S.Name = "cmbAT_S";
             this.cmbAT_S.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbAT_S.Size = new System.Drawing.Size(130, 21);
@@ -767,10 +830,10 @@ namespace VX80App
             // numBoxAT_P0
             //
             this.lblAT_P0.AutoSize = true;
-            this.lblAT_P0.Location = new System.Drawing.Point(552, 17);
+            this.lblAT_P0.Location = new System.Drawing.Point(512, 17);
             this.lblAT_P0.Name = "lblAT_P0";
             this.lblAT_P0.Text = "AT!P0";
-            this.numBoxAT_P0.Location = new System.Drawing.Point(652, 14);
+            this.numBoxAT_P0.Location = new System.Drawing.Point(612, 14);
             this.numBoxAT_P0.Name = "numBoxAT_P0";
             this.numBoxAT_P0.Maximum = new decimal(new int[] {65535, 0, 0, 0});
             this.numBoxAT_P0.Size = new System.Drawing.Size(130, 20);
@@ -780,10 +843,10 @@ namespace VX80App
             // numBoxAT_P1
             //
             this.lblAT_P1.AutoSize = true;
-            this.lblAT_P1.Location = new System.Drawing.Point(552, 47);
+            this.lblAT_P1.Location = new System.Drawing.Point(512, 47);
             this.lblAT_P1.Name = "lblAT_P1";
             this.lblAT_P1.Text = "AT!P1";
-            this.numBoxAT_P1.Location = new System.Drawing.Point(652, 44);
+            this.numBoxAT_P1.Location = new System.Drawing.Point(612, 44);
             this.numBoxAT_P1.Name = "numBoxAT_P1";
             this.numBoxAT_P1.Maximum = new decimal(new int[] {65535, 0, 0, 0});
             this.numBoxAT_P1.Size = new System.Drawing.Size(130, 20);
@@ -793,10 +856,10 @@ namespace VX80App
             // numBoxAT_T0
             //
             this.lblAT_T0.AutoSize = true;
-            this.lblAT_T0.Location = new System.Drawing.Point(552, 77);
+            this.lblAT_T0.Location = new System.Drawing.Point(512, 77);
             this.lblAT_T0.Name = "lblAT_T0";
             this.lblAT_T0.Text = "AT!T0";
-            this.numBoxAT_T0.Location = new System.Drawing.Point(652, 74);
+            this.numBoxAT_T0.Location = new System.Drawing.Point(612, 74);
             this.numBoxAT_T0.Name = "numBoxAT_T0";
             this.numBoxAT_T0.Maximum = new decimal(new int[] {255, 0, 0, 0});
             this.numBoxAT_T0.Size = new System.Drawing.Size(130, 20);
@@ -804,10 +867,10 @@ namespace VX80App
             // numBoxAT_T1
             //
             this.lblAT_T1.AutoSize = true;
-            this.lblAT_T1.Location = new System.Drawing.Point(552, 107);
+            this.lblAT_T1.Location = new System.Drawing.Point(512, 107);
             this.lblAT_T1.Name = "lblAT_T1";
             this.lblAT_T1.Text = "AT!T1";
-            this.numBoxAT_T1.Location = new System.Drawing.Point(652, 104);
+            this.numBoxAT_T1.Location = new System.Drawing.Point(612, 104);
             this.numBoxAT_T1.Name = "numBoxAT_T1";
             this.numBoxAT_T1.Maximum = new decimal(new int[] {255, 0, 0, 0});
             this.numBoxAT_T1.Size = new System.Drawing.Size(130, 20);
@@ -815,10 +878,10 @@ namespace VX80App
             // cmbAT_CLS
             //
             this.lblAT_CLS.AutoSize = true;
-            this.lblAT_CLS.Location = new System.Drawing.Point(552, 137);
+            this.lblAT_CLS.Location = new System.Drawing.Point(512, 137);
             this.lblAT_CLS.Name = "lblAT_CLS";
             this.lblAT_CLS.Text = "AT#CLS";
-            this.cmbAT_CLS.Location = new System.Drawing.Point(652, 134);
+            this.cmbAT_CLS.Location = new System.Drawing.Point(612, 134);
             this.cmbAT_CLS.Name = "cmbAT_CLS";
             this.cmbAT_CLS.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbAT_CLS.Size = new System.Drawing.Size(130, 21);
@@ -827,10 +890,10 @@ namespace VX80App
             // numBoxAT_SPK0
             //
             this.lblAT_SPK0.AutoSize = true;
-            this.lblAT_SPK0.Location = new System.Drawing.Point(552, 167);
+            this.lblAT_SPK0.Location = new System.Drawing.Point(512, 167);
             this.lblAT_SPK0.Name = "lblAT_SPK0";
             this.lblAT_SPK0.Text = "AT#SPK0";
-            this.numBoxAT_SPK0.Location = new System.Drawing.Point(652, 164);
+            this.numBoxAT_SPK0.Location = new System.Drawing.Point(612, 164);
             this.numBoxAT_SPK0.Name = "numBoxAT_SPK0";
             this.numBoxAT_SPK0.Maximum = new decimal(new int[] {255, 0, 0, 0});
             this.numBoxAT_SPK0.Size = new System.Drawing.Size(130, 20);
@@ -838,10 +901,10 @@ namespace VX80App
             // numBoxAT_SPK1
             //
             this.lblAT_SPK1.AutoSize = true;
-            this.lblAT_SPK1.Location = new System.Drawing.Point(552, 197);
+            this.lblAT_SPK1.Location = new System.Drawing.Point(512, 197);
             this.lblAT_SPK1.Name = "lblAT_SPK1";
             this.lblAT_SPK1.Text = "AT#SPK1";
-            this.numBoxAT_SPK1.Location = new System.Drawing.Point(652, 194);
+            this.numBoxAT_SPK1.Location = new System.Drawing.Point(612, 194);
             this.numBoxAT_SPK1.Name = "numBoxAT_SPK1";
             this.numBoxAT_SPK1.Maximum = new decimal(new int[] {255, 0, 0, 0});
             this.numBoxAT_SPK1.Size = new System.Drawing.Size(130, 20);
@@ -849,10 +912,10 @@ namespace VX80App
             // numBoxAT_TC0
             //
             this.lblAT_TC0.AutoSize = true;
-            this.lblAT_TC0.Location = new System.Drawing.Point(552, 227);
+            this.lblAT_TC0.Location = new System.Drawing.Point(512, 227);
             this.lblAT_TC0.Name = "lblAT_TC0";
             this.lblAT_TC0.Text = "AT#TC0";
-            this.numBoxAT_TC0.Location = new System.Drawing.Point(652, 224);
+            this.numBoxAT_TC0.Location = new System.Drawing.Point(612, 224);
             this.numBoxAT_TC0.Name = "numBoxAT_TC0";
             this.numBoxAT_TC0.Maximum = new decimal(new int[] {255, 0, 0, 0});
             this.numBoxAT_TC0.Size = new System.Drawing.Size(130, 20);
@@ -860,10 +923,10 @@ namespace VX80App
             // numBoxAT_TC1
             //
             this.lblAT_TC1.AutoSize = true;
-            this.lblAT_TC1.Location = new System.Drawing.Point(552, 257);
+            this.lblAT_TC1.Location = new System.Drawing.Point(512, 257);
             this.lblAT_TC1.Name = "lblAT_TC1";
             this.lblAT_TC1.Text = "AT#TC1";
-            this.numBoxAT_TC1.Location = new System.Drawing.Point(652, 254);
+            this.numBoxAT_TC1.Location = new System.Drawing.Point(612, 254);
             this.numBoxAT_TC1.Name = "numBoxAT_TC1";
             this.numBoxAT_TC1.Maximum = new decimal(new int[] {255, 0, 0, 0});
             this.numBoxAT_TC1.Size = new System.Drawing.Size(130, 20);
@@ -871,10 +934,10 @@ namespace VX80App
             // numBoxAT_TG0
             //
             this.lblAT_TG0.AutoSize = true;
-            this.lblAT_TG0.Location = new System.Drawing.Point(552, 287);
+            this.lblAT_TG0.Location = new System.Drawing.Point(512, 287);
             this.lblAT_TG0.Name = "lblAT_TG0";
             this.lblAT_TG0.Text = "AT#TG0";
-            this.numBoxAT_TG0.Location = new System.Drawing.Point(652, 284);
+            this.numBoxAT_TG0.Location = new System.Drawing.Point(612, 284);
             this.numBoxAT_TG0.Name = "numBoxAT_TG0";
             this.numBoxAT_TG0.Maximum = new decimal(new int[] {255, 0, 0, 0});
             this.numBoxAT_TG0.Size = new System.Drawing.Size(130, 20);
@@ -882,10 +945,10 @@ namespace VX80App
             // numBoxAT_TG1
             //
             this.lblAT_TG1.AutoSize = true;
-            this.lblAT_TG1.Location = new System.Drawing.Point(552, 317);
+            this.lblAT_TG1.Location = new System.Drawing.Point(512, 317);
             this.lblAT_TG1.Name = "lblAT_TG1";
             this.lblAT_TG1.Text = "AT#TG1";
-            this.numBoxAT_TG1.Location = new System.Drawing.Point(652, 314);
+            this.numBoxAT_TG1.Location = new System.Drawing.Point(612, 314);
             this.numBoxAT_TG1.Name = "numBoxAT_TG1";
             this.numBoxAT_TG1.Maximum = new decimal(new int[] {255, 0, 0, 0});
             this.numBoxAT_TG1.Size = new System.Drawing.Size(130, 20);
@@ -893,10 +956,10 @@ namespace VX80App
             // numBoxAT_TL
             //
             this.lblAT_TL.AutoSize = true;
-            this.lblAT_TL.Location = new System.Drawing.Point(552, 347);
+            this.lblAT_TL.Location = new System.Drawing.Point(512, 347);
             this.lblAT_TL.Name = "lblAT_TL";
             this.lblAT_TL.Text = "AT#TL";
-            this.numBoxAT_TL.Location = new System.Drawing.Point(652, 344);
+            this.numBoxAT_TL.Location = new System.Drawing.Point(612, 344);
             this.numBoxAT_TL.Name = "numBoxAT_TL";
             this.numBoxAT_TL.Maximum = new decimal(new int[] {65535, 0, 0, 0});
             this.numBoxAT_TL.Size = new System.Drawing.Size(130, 20);
@@ -1040,6 +1103,7 @@ namespace VX80App
             this.Controls.Add(this.panelMain);
             this.Controls.Add(this.panelLog);
             this.Controls.Add(this.statusStrip1);
+            this.Controls.Add(this.toolStripTool);
             this.Controls.Add(this.toolStripPort);
             this.Controls.Add(this.menuStrip1);
             this.MainMenuStrip = this.menuStrip1;
@@ -1051,6 +1115,8 @@ namespace VX80App
             this.menuStrip1.PerformLayout();
             this.toolStripPort.ResumeLayout(false);
             this.toolStripPort.PerformLayout();
+            this.toolStripTool.ResumeLayout(false);
+            this.toolStripTool.PerformLayout();
             this.statusStrip1.ResumeLayout(false);
             this.statusStrip1.PerformLayout();
             this.toolStripCmd.ResumeLayout(false);
@@ -1084,6 +1150,8 @@ namespace VX80App
         private System.Windows.Forms.ToolStripSeparator fileSep7;
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem toolToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem chgSerRateToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem initVX80ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem monitorToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem monitorCopyToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem monitorOutputToolStripMenuItem;
@@ -1108,6 +1176,18 @@ namespace VX80App
         private System.Windows.Forms.ToolStripButton btnOpnPortRead;
         private System.Windows.Forms.ToolStripButton btnSet;
         private System.Windows.Forms.ToolStripButton btnClosePort;
+        private System.Windows.Forms.ToolStrip toolStripTool;
+        private System.Windows.Forms.ToolStripLabel toolStripLblVTS;
+        private System.Windows.Forms.ToolStripTextBox txtBoxVTS;
+        private System.Windows.Forms.ToolStripComboBox cmbVTS;
+        private System.Windows.Forms.ToolStripButton btnVTS;
+        private System.Windows.Forms.ToolStripButton btnLastVTS;
+        private System.Windows.Forms.ToolStripSeparator toolStripSepTool;
+        private System.Windows.Forms.ToolStripLabel toolStripLblDipCopy;
+        private System.Windows.Forms.ToolStripComboBox cmbDipFrom;
+        private System.Windows.Forms.ToolStripLabel toolStripLblDipTo;
+        private System.Windows.Forms.ToolStripComboBox cmbDipTo;
+        private System.Windows.Forms.ToolStripButton btnDipCopy;
         private System.Windows.Forms.StatusStrip statusStrip1;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLblNoLoad;
         private System.Windows.Forms.Panel panelLog;

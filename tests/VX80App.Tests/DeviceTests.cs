@@ -95,11 +95,11 @@ namespace VX80App.Tests
                 string[] sent = File.ReadAllLines(stub.LogPath);
                 string[] writes = sent.Where(l => l.Contains("=") && !l.StartsWith("at!w=")).ToArray();
                 Assert.Equal(new[] { "ats9=7", "at&z5=9*", "at!f2=32879", "at!z4=200", "ats41=96&w" }, writes);
-                Assert.Equal("ats41=96&w", sent.Reverse().SkipWhile(l => l == "at" || l == "ati3").First());
+                Assert.Equal("ats41=96&w", Enumerable.Reverse(sent).SkipWhile(l => l == "at" || l == "ati3").First());
                 // reopened at 57,600 bps and checked again
                 Assert.Equal(57600, app.Get<int>("pb_nRate"));
                 Assert.Equal(57600, app.Get<SerialPort>("serialPort1").BaudRate);
-                Assert.True(app.Query("ATZ", "OK", -1));
+                Assert.True(app.Query("ATZ!W=3", "OK", -1));
                 Assert.True(app.Query("AT!Z4?", "NUMDAM"));
                 Assert.Equal("200", app.Get<string>("pb_sNum"));
             }
