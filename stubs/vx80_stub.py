@@ -36,8 +36,8 @@ def factory():
         "N": {"!P0": 300, "!P1": 600, "!T0": 10, "!T1": 20, "#CLS": 0, "#SPK0": 8, "#SPK1": 8,
               "#TC0": 5, "#TC1": 5, "#TG0": 3, "#TG1": 3, "#TL": 100},
         "Z": ["123#"] + [""] * 79,
-        "T": {t: [100 + i for i in range(16)] if t != "F" else [1000 + 50 * i for i in range(16)]
-              for t in TABLES},
+        "T": {"E": [100 + i for i in range(16)], "F": [1000 + 50 * i for i in range(16)],
+              "I": [100 + i for i in range(16)], "L": list(range(16)), "O": [100 + i for i in range(16)]},
         "DIP": [{"V": {"C": 0, "D": 1, "F": n % 16, "M": 0, "P": 1, "Q": 0, "R": 0},
                  "SA": list(range(32)), "SB": [2 * j for j in range(32)], "SE": [j % 16 for j in range(32)],
                  "SF": [(j + 1) % 16 for j in range(32)], "SS": [j % 2 for j in range(32)],

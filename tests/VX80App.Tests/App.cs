@@ -77,7 +77,7 @@ namespace VX80App.Tests
                         continue;
                     }
                     ((ComboBox)f.Controls["cmbRate"]).SelectedIndex = RateIndex;
-                    ((Button)f.Controls["btnOK"]).PerformClick();
+                    f.BeginInvoke(new Action(((Button)f.Controls["btnOK"]).PerformClick));
                 }
                 else if (f.GetType().Name == "DialogForm")
                 {
@@ -89,7 +89,7 @@ namespace VX80App.Tests
                     }
                     object dlg = f.GetType().GetField("owner", BF).GetValue(f);
                     ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BF).GetValue(dlg)).Text = FileAnswer;
-                    ((Button)typeof(FileDialog).GetField("openSaveButton", BF).GetValue(dlg)).PerformClick();
+                    f.BeginInvoke(new Action(((Button)typeof(FileDialog).GetField("openSaveButton", BF).GetValue(dlg)).PerformClick));
                 }
             }
         }
