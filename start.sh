@@ -14,4 +14,8 @@ stub=$!
 trap 'kill $stub 2>/dev/null' EXIT
 sleep 1
 echo "VX-80 stand-in: /tmp/vx80"
-LD_PRELOAD="$PWD/stubs/ptyioctl.so" MONO_IOMAP=all mono "$out/VX80App.exe" "$@"
+# the help file opens from the program's folder; xchm shows it where it is installed
+[ -n "${MONO_HELP_VIEWER:-}" ] || ! command -v xchm >/dev/null || export MONO_HELP_VIEWER=xchm
+preload="$PWD/stubs/ptyioctl.so"
+cd "$out"
+LD_PRELOAD="$preload" MONO_IOMAP=all mono VX80App.exe "$@"

@@ -35,6 +35,8 @@ namespace VX80App.Tests
         public string FileAnswer;
         /// <summary>Called on each tick while a read or write runs (for example to press stop).</summary>
         public Action OnTick;
+        /// <summary>Pages of the last print preview shown (closed once it has rendered).</summary>
+        public int PreviewPages;
         readonly HashSet<Form> answered = new HashSet<Form>();
         System.Windows.Forms.Timer answerer;
 
@@ -78,6 +80,20 @@ namespace VX80App.Tests
                     }
                     ((ComboBox)f.Controls["cmbRate"]).SelectedIndex = RateIndex;
                     f.BeginInvoke(new Action(((Button)f.Controls["btnOK"]).PerformClick));
+                }
+                else if (f is PrintPreviewDialog)
+                {
+                    // closed once its pages are rendered
+                    Array pages = (Array)typeof(PrintPreviewControl).GetField("page_infos", BF).GetValue(((PrintPreviewDialog)f).PrintPreviewControl);
+                    if (pages == null) continue;
+                    answered.Add(f);
+                    PreviewPages = pages.Length;
+                    f.BeginInvoke(new Action(f.Close));
+                }
+                else if (f.GetType().Name == "DialogForm" && f.GetType().GetField("owner", BF).GetValue(f) is PrintDialog)
+                {
+                    answered.Add(f);
+                    f.DialogResult = DialogResult.OK;
                 }
                 else if (f.GetType().Name == "DialogForm")
                 {
