@@ -408,6 +408,7 @@ namespace VX80App
             this.toolStripTool.Name = "toolStripTool";
             this.toolStripLblVTS.Name = "toolStripLblVTS";
             this.toolStripLblVTS.Text = "発音:";
+            this.txtBoxVTS.AutoSize = false;
             this.txtBoxVTS.Name = "txtBoxVTS";
             this.txtBoxVTS.Size = new System.Drawing.Size(160, 25);
             this.cmbVTS.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -458,6 +459,7 @@ namespace VX80App
             this.toolStripCmd.Name = "toolStripCmd";
             this.toolStripLblCmd.Name = "toolStripLblCmd";
             this.toolStripLblCmd.Text = "コマンド:";
+            this.txtBoxCmd.AutoSize = false;
             this.txtBoxCmd.Name = "txtBoxCmd";
             this.txtBoxCmd.Size = new System.Drawing.Size(300, 25);
             this.txtBoxCmd.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtBoxCmd_KeyDown);
