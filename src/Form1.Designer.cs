@@ -408,9 +408,9 @@ namespace VX80App
             this.toolStripTool.Name = "toolStripTool";
             this.toolStripLblVTS.Name = "toolStripLblVTS";
             this.toolStripLblVTS.Text = "発音:";
-            this.txtBoxVTS.AutoSize = false;
             this.txtBoxVTS.Name = "txtBoxVTS";
             this.txtBoxVTS.Size = new System.Drawing.Size(160, 25);
+            this.txtBoxVTS.TextBox.MinimumSize = new System.Drawing.Size(160, 0);
             this.cmbVTS.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbVTS.Items.AddRange(new object[] {"AT#VTS", "AT#VTS12"});
             this.cmbVTS.Name = "cmbVTS";
@@ -459,9 +459,9 @@ namespace VX80App
             this.toolStripCmd.Name = "toolStripCmd";
             this.toolStripLblCmd.Name = "toolStripLblCmd";
             this.toolStripLblCmd.Text = "コマンド:";
-            this.txtBoxCmd.AutoSize = false;
             this.txtBoxCmd.Name = "txtBoxCmd";
             this.txtBoxCmd.Size = new System.Drawing.Size(300, 25);
+            this.txtBoxCmd.TextBox.MinimumSize = new System.Drawing.Size(300, 0);
             this.txtBoxCmd.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtBoxCmd_KeyDown);
             this.btnSend.Name = "btnSend";
             this.btnSend.Text = "送信";
