@@ -589,10 +589,10 @@ namespace VX80App
             this.lblATE.Location = new System.Drawing.Point(12, 17);
             this.lblATE.Name = "lblATE";
             this.lblATE.Text = "ATE";
-            this.cmbATE.Location = new System.Drawing.Point(112, 14);
+            this.cmbATE.Location = new System.Drawing.Point(107, 14);
             this.cmbATE.Name = "cmbATE";
             this.cmbATE.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbATE.Size = new System.Drawing.Size(130, 21);
+            this.cmbATE.Size = new System.Drawing.Size(120, 21);
             this.cmbATE.Items.AddRange(new object[] {"ATE0", "ATE1"});
             //
             // cmbATP_ATT
@@ -601,10 +601,10 @@ namespace VX80App
             this.lblATP_ATT.Location = new System.Drawing.Point(12, 47);
             this.lblATP_ATT.Name = "lblATP_ATT";
             this.lblATP_ATT.Text = "ATP / ATT";
-            this.cmbATP_ATT.Location = new System.Drawing.Point(112, 44);
+            this.cmbATP_ATT.Location = new System.Drawing.Point(107, 44);
             this.cmbATP_ATT.Name = "cmbATP_ATT";
             this.cmbATP_ATT.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbATP_ATT.Size = new System.Drawing.Size(130, 21);
+            this.cmbATP_ATT.Size = new System.Drawing.Size(120, 21);
             this.cmbATP_ATT.Items.AddRange(new object[] {"ATT", "ATP"});
             //
             // numBoxATS2
@@ -613,10 +613,10 @@ namespace VX80App
             this.lblATS2.Location = new System.Drawing.Point(12, 77);
             this.lblATS2.Name = "lblATS2";
             this.lblATS2.Text = "ATS2";
-            this.numBoxATS2.Location = new System.Drawing.Point(112, 74);
+            this.numBoxATS2.Location = new System.Drawing.Point(107, 74);
             this.numBoxATS2.Name = "numBoxATS2";
             this.numBoxATS2.Maximum = new decimal(new int[] {255, 0, 0, 0});
-            this.numBoxATS2.Size = new System.Drawing.Size(130, 20);
+            this.numBoxATS2.Size = new System.Drawing.Size(120, 20);
             //
             // numBoxATS3
             //
@@ -624,10 +624,10 @@ namespace VX80App
             this.lblATS3.Location = new System.Drawing.Point(12, 107);
             this.lblATS3.Name = "lblATS3";
             this.lblATS3.Text = "ATS3";
-            this.numBoxATS3.Location = new System.Drawing.Point(112, 104);
+            this.numBoxATS3.Location = new System.Drawing.Point(107, 104);
             this.numBoxATS3.Name = "numBoxATS3";
             this.numBoxATS3.Maximum = new decimal(new int[] {255, 0, 0, 0});
-            this.numBoxATS3.Size = new System.Drawing.Size(130, 20);
+            this.numBoxATS3.Size = new System.Drawing.Size(120, 20);
             //
             // numBoxATS4
             //
@@ -635,10 +635,10 @@ namespace VX80App
             this.lblATS4.Location = new System.Drawing.Point(12, 137);
             this.lblATS4.Name = "lblATS4";
             this.lblATS4.Text = "ATS4";
-            this.numBoxATS4.Location = new System.Drawing.Point(112, 134);
+            this.numBoxATS4.Location = new System.Drawing.Point(107, 134);
             this.numBoxATS4.Name = "numBoxATS4";
             this.numBoxATS4.Maximum = new decimal(new int[] {255, 0, 0, 0});
-            this.numBoxATS4.Size = new System.Drawing.Size(130, 20);
+            this.numBoxATS4.Size = new System.Drawing.Size(120, 20);
             //
             // numBoxATS5
             //
@@ -646,10 +646,10 @@ namespace VX80App
             this.lblATS5.Location = new System.Drawing.Point(12, 167);
             this.lblATS5.Name = "lblATS5";
             this.lblATS5.Text = "ATS5";
-            this.numBoxATS5.Location = new System.Drawing.Point(112, 164);
+            this.numBoxATS5.Location = new System.Drawing.Point(107, 164);
             this.numBoxATS5.Name = "numBoxATS5";
             this.numBoxATS5.Maximum = new decimal(new int[] {255, 0, 0, 0});
-            this.numBoxATS5.Size = new System.Drawing.Size(130, 20);
+            this.numBoxATS5.Size = new System.Drawing.Size(120, 20);
             //
             // numBoxATS9
             //
@@ -657,10 +657,10 @@ namespace VX80App
             this.lblATS9.Location = new System.Drawing.Point(12, 197);
             this.lblATS9.Name = "lblATS9";
             this.lblATS9.Text = "ATS9";
-            this.numBoxATS9.Location = new System.Drawing.Point(112, 194);
+            this.numBoxATS9.Location = new System.Drawing.Point(107, 194);
             this.numBoxATS9.Name = "numBoxATS9";
             this.numBoxATS9.Maximum = new decimal(new int[] {255, 0, 0, 0});
-            this.numBoxATS9.Size = new System.Drawing.Size(130, 20);
+            this.numBoxATS9.Size = new System.Drawing.Size(120, 20);
             //
             // numBoxATS10
             //
@@ -668,10 +668,10 @@ namespace VX80App
             this.lblATS10.Location = new System.Drawing.Point(12, 227);
             this.lblATS10.Name = "lblATS10";
             this.lblATS10.Text = "ATS10";
-            this.numBoxATS10.Location = new System.Drawing.Point(112, 224);
+            this.numBoxATS10.Location = new System.Drawing.Point(107, 224);
             this.numBoxATS10.Name = "numBoxATS10";
             this.numBoxATS10.Maximum = new decimal(new int[] {255, 0, 0, 0});
-            this.numBoxATS10.Size = new System.Drawing.Size(130, 20);
+            this.numBoxATS10.Size = new System.Drawing.Size(120, 20);
             //
             // numBoxATS12
             //
@@ -679,10 +679,10 @@ namespace VX80App
             this.lblATS12.Location = new System.Drawing.Point(12, 257);
             this.lblATS12.Name = "lblATS12";
             this.lblATS12.Text = "ATS12";
-            this.numBoxATS12.Location = new System.Drawing.Point(112, 254);
+            this.numBoxATS12.Location = new System.Drawing.Point(107, 254);
             this.numBoxATS12.Name = "numBoxATS12";
             this.numBoxATS12.Maximum = new decimal(new int[] {255, 0, 0, 0});
-            this.numBoxATS12.Size = new System.Drawing.Size(130, 20);
+            this.numBoxATS12.Size = new System.Drawing.Size(120, 20);
             //
             // numBoxATS25
             //
@@ -690,10 +690,10 @@ namespace VX80App
             this.lblATS25.Location = new System.Drawing.Point(12, 287);
             this.lblATS25.Name = "lblATS25";
             this.lblATS25.Text = "ATS25";
-            this.numBoxATS25.Location = new System.Drawing.Point(112, 284);
+            this.numBoxATS25.Location = new System.Drawing.Point(107, 284);
             this.numBoxATS25.Name = "numBoxATS25";
             this.numBoxATS25.Maximum = new decimal(new int[] {255, 0, 0, 0});
-            this.numBoxATS25.Size = new System.Drawing.Size(130, 20);
+            this.numBoxATS25.Size = new System.Drawing.Size(120, 20);
             //
             // numBoxATS30
             //
@@ -701,10 +701,10 @@ namespace VX80App
             this.lblATS30.Location = new System.Drawing.Point(12, 317);
             this.lblATS30.Name = "lblATS30";
             this.lblATS30.Text = "ATS30";
-            this.numBoxATS30.Location = new System.Drawing.Point(112, 314);
+            this.numBoxATS30.Location = new System.Drawing.Point(107, 314);
             this.numBoxATS30.Name = "numBoxATS30";
             this.numBoxATS30.Maximum = new decimal(new int[] {255, 0, 0, 0});
-            this.numBoxATS30.Size = new System.Drawing.Size(130, 20);
+            this.numBoxATS30.Size = new System.Drawing.Size(120, 20);
             //
             // cmbATS38_ex
             //
@@ -712,58 +712,58 @@ namespace VX80App
             this.lblATS38_ex.Location = new System.Drawing.Point(12, 347);
             this.lblATS38_ex.Name = "lblATS38_ex";
             this.lblATS38_ex.Text = "ATS38";
-            this.cmbATS38_ex.Location = new System.Drawing.Point(112, 344);
+            this.cmbATS38_ex.Location = new System.Drawing.Point(107, 344);
             this.cmbATS38_ex.Name = "cmbATS38_ex";
             this.cmbATS38_ex.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbATS38_ex.Size = new System.Drawing.Size(130, 21);
+            this.cmbATS38_ex.Size = new System.Drawing.Size(120, 21);
             this.cmbATS38_ex.Items.AddRange(new object[] {"0", "1", "2", "3", "4", "5", "8", "9", "10", "11", "12", "13", "16"});
             //
             // cmbATS39_exS
             //
             this.lblATS39_exS.AutoSize = true;
-            this.lblATS39_exS.Location = new System.Drawing.Point(262, 17);
+            this.lblATS39_exS.Location = new System.Drawing.Point(247, 17);
             this.lblATS39_exS.Name = "lblATS39_exS";
             this.lblATS39_exS.Text = "ATS39 (送信)";
-            this.cmbATS39_exS.Location = new System.Drawing.Point(362, 14);
+            this.cmbATS39_exS.Location = new System.Drawing.Point(342, 14);
             this.cmbATS39_exS.Name = "cmbATS39_exS";
             this.cmbATS39_exS.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbATS39_exS.Size = new System.Drawing.Size(130, 21);
+            this.cmbATS39_exS.Size = new System.Drawing.Size(120, 21);
             this.cmbATS39_exS.Items.AddRange(new object[] {"0", "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14", "15"});
             //
             // cmbATS39_exR
             //
             this.lblATS39_exR.AutoSize = true;
-            this.lblATS39_exR.Location = new System.Drawing.Point(262, 47);
+            this.lblATS39_exR.Location = new System.Drawing.Point(247, 47);
             this.lblATS39_exR.Name = "lblATS39_exR";
             this.lblATS39_exR.Text = "ATS39 (受信)";
-            this.cmbATS39_exR.Location = new System.Drawing.Point(362, 44);
+            this.cmbATS39_exR.Location = new System.Drawing.Point(342, 44);
             this.cmbATS39_exR.Name = "cmbATS39_exR";
             this.cmbATS39_exR.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbATS39_exR.Size = new System.Drawing.Size(130, 21);
+            this.cmbATS39_exR.Size = new System.Drawing.Size(120, 21);
             this.cmbATS39_exR.Items.AddRange(new object[] {"0", "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14", "15"});
             //
             // cmbATS40_ex
             //
             this.lblATS40_ex.AutoSize = true;
-            this.lblATS40_ex.Location = new System.Drawing.Point(262, 77);
+            this.lblATS40_ex.Location = new System.Drawing.Point(247, 77);
             this.lblATS40_ex.Name = "lblATS40_ex";
             this.lblATS40_ex.Text = "ATS40";
-            this.cmbATS40_ex.Location = new System.Drawing.Point(362, 74);
+            this.cmbATS40_ex.Location = new System.Drawing.Point(342, 74);
             this.cmbATS40_ex.Name = "cmbATS40_ex";
             this.cmbATS40_ex.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbATS40_ex.Size = new System.Drawing.Size(130, 21);
+            this.cmbATS40_ex.Size = new System.Drawing.Size(120, 21);
             this.cmbATS40_ex.Items.AddRange(new object[] {"0", "1", "2", "3", "4", "5", "16", "17", "18", "19", "20", "21", "22", "23", "24", "25", "26", "27", "28", "29", "30", "31"});
             //
             // chkBoxATS40_ex32
             //
-            this.chkBoxATS40_ex32.Location = new System.Drawing.Point(262, 104);
+            this.chkBoxATS40_ex32.Location = new System.Drawing.Point(247, 104);
             this.chkBoxATS40_ex32.Name = "chkBoxATS40_ex32";
             this.chkBoxATS40_ex32.AutoSize = true;
             this.chkBoxATS40_ex32.Text = "ATS40 +32";
             //
             // chkBoxATS40_ex64
             //
-            this.chkBoxATS40_ex64.Location = new System.Drawing.Point(262, 134);
+            this.chkBoxATS40_ex64.Location = new System.Drawing.Point(247, 134);
             this.chkBoxATS40_ex64.Name = "chkBoxATS40_ex64";
             this.chkBoxATS40_ex64.AutoSize = true;
             this.chkBoxATS40_ex64.Text = "ATS40 +64";
@@ -771,200 +771,200 @@ namespace VX80App
             // cmbATS41_ex
             //
             this.lblATS41_ex.AutoSize = true;
-            this.lblATS41_ex.Location = new System.Drawing.Point(262, 167);
+            this.lblATS41_ex.Location = new System.Drawing.Point(247, 167);
             this.lblATS41_ex.Name = "lblATS41_ex";
             this.lblATS41_ex.Text = "ATS41 (通信速度)";
-            this.cmbATS41_ex.Location = new System.Drawing.Point(362, 164);
+            this.cmbATS41_ex.Location = new System.Drawing.Point(342, 164);
             this.cmbATS41_ex.Name = "cmbATS41_ex";
             this.cmbATS41_ex.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbATS41_ex.Size = new System.Drawing.Size(130, 21);
+            this.cmbATS41_ex.Size = new System.Drawing.Size(120, 21);
             this.cmbATS41_ex.Items.AddRange(new object[] {"1,200 bps", "2,400 bps", "4,800 bps", "9,600 bps", "19,200 bps", "38,400 bps", "57,600 bps", "115,200 bps"});
             //
             // cmbAT_C
             //
             this.lblAT_C.AutoSize = true;
-            this.lblAT_C.Location = new System.Drawing.Point(262, 197);
+            this.lblAT_C.Location = new System.Drawing.Point(247, 197);
             this.lblAT_C.Name = "lblAT_C";
             this.lblAT_C.Text = "AT&&C";
-            this.cmbAT_C.Location = new System.Drawing.Point(362, 194);
+            this.cmbAT_C.Location = new System.Drawing.Point(342, 194);
             this.cmbAT_C.Name = "cmbAT_C";
             this.cmbAT_C.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbAT_C.Size = new System.Drawing.Size(130, 21);
+            this.cmbAT_C.Size = new System.Drawing.Size(120, 21);
             this.cmbAT_C.Items.AddRange(new object[] {"AT&C0", "AT&C1"});
             //
             // cmbAT_D
             //
             this.lblAT_D.AutoSize = true;
-            this.lblAT_D.Location = new System.Drawing.Point(262, 227);
+            this.lblAT_D.Location = new System.Drawing.Point(247, 227);
             this.lblAT_D.Name = "lblAT_D";
             this.lblAT_D.Text = "AT&&D";
-            this.cmbAT_D.Location = new System.Drawing.Point(362, 224);
+            this.cmbAT_D.Location = new System.Drawing.Point(342, 224);
             this.cmbAT_D.Name = "cmbAT_D";
             this.cmbAT_D.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbAT_D.Size = new System.Drawing.Size(130, 21);
+            this.cmbAT_D.Size = new System.Drawing.Size(120, 21);
             this.cmbAT_D.Items.AddRange(new object[] {"AT&D0", "AT&D1"});
             //
             // cmbAT_K
             //
             this.lblAT_K.AutoSize = true;
-            this.lblAT_K.Location = new System.Drawing.Point(262, 257);
+            this.lblAT_K.Location = new System.Drawing.Point(247, 257);
             this.lblAT_K.Name = "lblAT_K";
             this.lblAT_K.Text = "AT&&K";
-            this.cmbAT_K.Location = new System.Drawing.Point(362, 254);
+            this.cmbAT_K.Location = new System.Drawing.Point(342, 254);
             this.cmbAT_K.Name = "cmbAT_K";
             this.cmbAT_K.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbAT_K.Size = new System.Drawing.Size(130, 21);
+            this.cmbAT_K.Size = new System.Drawing.Size(120, 21);
             this.cmbAT_K.Items.AddRange(new object[] {"AT&K0", "AT&K1", "AT&K2", "AT&K3"});
             this.cmbAT_K.Enabled = false;
             //
             // cmbAT_S
             //
             this.lblAT_S.AutoSize = true;
-            this.lblAT_S.Location = new System.Drawing.Point(262, 287);
+            this.lblAT_S.Location = new System.Drawing.Point(247, 287);
             this.lblAT_S.Name = "lblAT_S";
             this.lblAT_S.Text = "AT&&S";
-            this.cmbAT_S.Location = new System.Drawing.Point(362, 284);
+            this.cmbAT_S.Location = new System.Drawing.Point(342, 284);
             this.cmbAT_S.Name = "cmbAT_S";
             this.cmbAT_S.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbAT_S.Size = new System.Drawing.Size(130, 21);
+            this.cmbAT_S.Size = new System.Drawing.Size(120, 21);
             this.cmbAT_S.Items.AddRange(new object[] {"AT&S0", "AT&S1"});
             //
             // numBoxAT_P0
             //
             this.lblAT_P0.AutoSize = true;
-            this.lblAT_P0.Location = new System.Drawing.Point(512, 17);
+            this.lblAT_P0.Location = new System.Drawing.Point(482, 17);
             this.lblAT_P0.Name = "lblAT_P0";
             this.lblAT_P0.Text = "AT!P0";
-            this.numBoxAT_P0.Location = new System.Drawing.Point(612, 14);
+            this.numBoxAT_P0.Location = new System.Drawing.Point(577, 14);
             this.numBoxAT_P0.Name = "numBoxAT_P0";
             this.numBoxAT_P0.Maximum = new decimal(new int[] {65535, 0, 0, 0});
-            this.numBoxAT_P0.Size = new System.Drawing.Size(130, 20);
+            this.numBoxAT_P0.Size = new System.Drawing.Size(120, 20);
             this.numBoxAT_P0.Enter += new System.EventHandler(this.NumUd_Before);
             this.numBoxAT_P0.Validated += new System.EventHandler(this.NumUd_D_Validated);
             //
             // numBoxAT_P1
             //
             this.lblAT_P1.AutoSize = true;
-            this.lblAT_P1.Location = new System.Drawing.Point(512, 47);
+            this.lblAT_P1.Location = new System.Drawing.Point(482, 47);
             this.lblAT_P1.Name = "lblAT_P1";
             this.lblAT_P1.Text = "AT!P1";
-            this.numBoxAT_P1.Location = new System.Drawing.Point(612, 44);
+            this.numBoxAT_P1.Location = new System.Drawing.Point(577, 44);
             this.numBoxAT_P1.Name = "numBoxAT_P1";
             this.numBoxAT_P1.Maximum = new decimal(new int[] {65535, 0, 0, 0});
-            this.numBoxAT_P1.Size = new System.Drawing.Size(130, 20);
+            this.numBoxAT_P1.Size = new System.Drawing.Size(120, 20);
             this.numBoxAT_P1.Enter += new System.EventHandler(this.NumUd_Before);
             this.numBoxAT_P1.Validated += new System.EventHandler(this.NumUd_D_Validated);
             //
             // numBoxAT_T0
             //
             this.lblAT_T0.AutoSize = true;
-            this.lblAT_T0.Location = new System.Drawing.Point(512, 77);
+            this.lblAT_T0.Location = new System.Drawing.Point(482, 77);
             this.lblAT_T0.Name = "lblAT_T0";
             this.lblAT_T0.Text = "AT!T0";
-            this.numBoxAT_T0.Location = new System.Drawing.Point(612, 74);
+            this.numBoxAT_T0.Location = new System.Drawing.Point(577, 74);
             this.numBoxAT_T0.Name = "numBoxAT_T0";
             this.numBoxAT_T0.Maximum = new decimal(new int[] {255, 0, 0, 0});
-            this.numBoxAT_T0.Size = new System.Drawing.Size(130, 20);
+            this.numBoxAT_T0.Size = new System.Drawing.Size(120, 20);
             //
             // numBoxAT_T1
             //
             this.lblAT_T1.AutoSize = true;
-            this.lblAT_T1.Location = new System.Drawing.Point(512, 107);
+            this.lblAT_T1.Location = new System.Drawing.Point(482, 107);
             this.lblAT_T1.Name = "lblAT_T1";
             this.lblAT_T1.Text = "AT!T1";
-            this.numBoxAT_T1.Location = new System.Drawing.Point(612, 104);
+            this.numBoxAT_T1.Location = new System.Drawing.Point(577, 104);
             this.numBoxAT_T1.Name = "numBoxAT_T1";
             this.numBoxAT_T1.Maximum = new decimal(new int[] {255, 0, 0, 0});
-            this.numBoxAT_T1.Size = new System.Drawing.Size(130, 20);
+            this.numBoxAT_T1.Size = new System.Drawing.Size(120, 20);
             //
             // cmbAT_CLS
             //
             this.lblAT_CLS.AutoSize = true;
-            this.lblAT_CLS.Location = new System.Drawing.Point(512, 137);
+            this.lblAT_CLS.Location = new System.Drawing.Point(482, 137);
             this.lblAT_CLS.Name = "lblAT_CLS";
             this.lblAT_CLS.Text = "AT#CLS";
-            this.cmbAT_CLS.Location = new System.Drawing.Point(612, 134);
+            this.cmbAT_CLS.Location = new System.Drawing.Point(577, 134);
             this.cmbAT_CLS.Name = "cmbAT_CLS";
             this.cmbAT_CLS.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbAT_CLS.Size = new System.Drawing.Size(130, 21);
+            this.cmbAT_CLS.Size = new System.Drawing.Size(120, 21);
             this.cmbAT_CLS.Items.AddRange(new object[] {"0", "1", "2", "3", "4", "5", "6", "7", "8", "9"});
             //
             // numBoxAT_SPK0
             //
             this.lblAT_SPK0.AutoSize = true;
-            this.lblAT_SPK0.Location = new System.Drawing.Point(512, 167);
+            this.lblAT_SPK0.Location = new System.Drawing.Point(482, 167);
             this.lblAT_SPK0.Name = "lblAT_SPK0";
             this.lblAT_SPK0.Text = "AT#SPK0";
-            this.numBoxAT_SPK0.Location = new System.Drawing.Point(612, 164);
+            this.numBoxAT_SPK0.Location = new System.Drawing.Point(577, 164);
             this.numBoxAT_SPK0.Name = "numBoxAT_SPK0";
             this.numBoxAT_SPK0.Maximum = new decimal(new int[] {255, 0, 0, 0});
-            this.numBoxAT_SPK0.Size = new System.Drawing.Size(130, 20);
+            this.numBoxAT_SPK0.Size = new System.Drawing.Size(120, 20);
             //
             // numBoxAT_SPK1
             //
             this.lblAT_SPK1.AutoSize = true;
-            this.lblAT_SPK1.Location = new System.Drawing.Point(512, 197);
+            this.lblAT_SPK1.Location = new System.Drawing.Point(482, 197);
             this.lblAT_SPK1.Name = "lblAT_SPK1";
             this.lblAT_SPK1.Text = "AT#SPK1";
-            this.numBoxAT_SPK1.Location = new System.Drawing.Point(612, 194);
+            this.numBoxAT_SPK1.Location = new System.Drawing.Point(577, 194);
             this.numBoxAT_SPK1.Name = "numBoxAT_SPK1";
             this.numBoxAT_SPK1.Maximum = new decimal(new int[] {255, 0, 0, 0});
-            this.numBoxAT_SPK1.Size = new System.Drawing.Size(130, 20);
+            this.numBoxAT_SPK1.Size = new System.Drawing.Size(120, 20);
             //
             // numBoxAT_TC0
             //
             this.lblAT_TC0.AutoSize = true;
-            this.lblAT_TC0.Location = new System.Drawing.Point(512, 227);
+            this.lblAT_TC0.Location = new System.Drawing.Point(482, 227);
             this.lblAT_TC0.Name = "lblAT_TC0";
             this.lblAT_TC0.Text = "AT#TC0";
-            this.numBoxAT_TC0.Location = new System.Drawing.Point(612, 224);
+            this.numBoxAT_TC0.Location = new System.Drawing.Point(577, 224);
             this.numBoxAT_TC0.Name = "numBoxAT_TC0";
             this.numBoxAT_TC0.Maximum = new decimal(new int[] {255, 0, 0, 0});
-            this.numBoxAT_TC0.Size = new System.Drawing.Size(130, 20);
+            this.numBoxAT_TC0.Size = new System.Drawing.Size(120, 20);
             //
             // numBoxAT_TC1
             //
             this.lblAT_TC1.AutoSize = true;
-            this.lblAT_TC1.Location = new System.Drawing.Point(512, 257);
+            this.lblAT_TC1.Location = new System.Drawing.Point(482, 257);
             this.lblAT_TC1.Name = "lblAT_TC1";
             this.lblAT_TC1.Text = "AT#TC1";
-            this.numBoxAT_TC1.Location = new System.Drawing.Point(612, 254);
+            this.numBoxAT_TC1.Location = new System.Drawing.Point(577, 254);
             this.numBoxAT_TC1.Name = "numBoxAT_TC1";
             this.numBoxAT_TC1.Maximum = new decimal(new int[] {255, 0, 0, 0});
-            this.numBoxAT_TC1.Size = new System.Drawing.Size(130, 20);
+            this.numBoxAT_TC1.Size = new System.Drawing.Size(120, 20);
             //
             // numBoxAT_TG0
             //
             this.lblAT_TG0.AutoSize = true;
-            this.lblAT_TG0.Location = new System.Drawing.Point(512, 287);
+            this.lblAT_TG0.Location = new System.Drawing.Point(482, 287);
             this.lblAT_TG0.Name = "lblAT_TG0";
             this.lblAT_TG0.Text = "AT#TG0";
-            this.numBoxAT_TG0.Location = new System.Drawing.Point(612, 284);
+            this.numBoxAT_TG0.Location = new System.Drawing.Point(577, 284);
             this.numBoxAT_TG0.Name = "numBoxAT_TG0";
             this.numBoxAT_TG0.Maximum = new decimal(new int[] {255, 0, 0, 0});
-            this.numBoxAT_TG0.Size = new System.Drawing.Size(130, 20);
+            this.numBoxAT_TG0.Size = new System.Drawing.Size(120, 20);
             //
             // numBoxAT_TG1
             //
             this.lblAT_TG1.AutoSize = true;
-            this.lblAT_TG1.Location = new System.Drawing.Point(512, 317);
+            this.lblAT_TG1.Location = new System.Drawing.Point(482, 317);
             this.lblAT_TG1.Name = "lblAT_TG1";
             this.lblAT_TG1.Text = "AT#TG1";
-            this.numBoxAT_TG1.Location = new System.Drawing.Point(612, 314);
+            this.numBoxAT_TG1.Location = new System.Drawing.Point(577, 314);
             this.numBoxAT_TG1.Name = "numBoxAT_TG1";
             this.numBoxAT_TG1.Maximum = new decimal(new int[] {255, 0, 0, 0});
-            this.numBoxAT_TG1.Size = new System.Drawing.Size(130, 20);
+            this.numBoxAT_TG1.Size = new System.Drawing.Size(120, 20);
             //
             // numBoxAT_TL
             //
             this.lblAT_TL.AutoSize = true;
-            this.lblAT_TL.Location = new System.Drawing.Point(512, 347);
+            this.lblAT_TL.Location = new System.Drawing.Point(482, 347);
             this.lblAT_TL.Name = "lblAT_TL";
             this.lblAT_TL.Text = "AT#TL";
-            this.numBoxAT_TL.Location = new System.Drawing.Point(612, 344);
+            this.numBoxAT_TL.Location = new System.Drawing.Point(577, 344);
             this.numBoxAT_TL.Name = "numBoxAT_TL";
             this.numBoxAT_TL.Maximum = new decimal(new int[] {65535, 0, 0, 0});
-            this.numBoxAT_TL.Size = new System.Drawing.Size(130, 20);
+            this.numBoxAT_TL.Size = new System.Drawing.Size(120, 20);
             this.numBoxAT_TL.Enter += new System.EventHandler(this.NumUd_Before);
             this.numBoxAT_TL.Validated += new System.EventHandler(this.NumUd_D_Validated);
             //
