@@ -256,7 +256,7 @@ namespace VX80App
 		}
 
 		/// <summary>
-		/// 基本設定（n = -1）または DIP n を表示する
+		/// 一覧で選んだ基本設定または DIP n を表示する
 		/// </summary>
 		private void listBoxView_SelectedIndexChanged(object sender, EventArgs e)
 		{
