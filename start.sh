@@ -12,7 +12,8 @@ mkdir -p "$data"
 bash stubs/vx80.sh /tmp/vx80 &
 stub=$!
 trap 'kill $stub 2>/dev/null' EXIT
-sleep 1
+# the link appears once stubs/vx80.sh has built the LD_PRELOAD library and started socat
+for i in $(seq 100); do [ -e /tmp/vx80 ] && break; sleep 0.1; done
 echo "VX-80 stand-in: /tmp/vx80"
 # the help file opens from the program's folder; xchm shows it where it is installed
 [ -n "${MONO_HELP_VIEWER:-}" ] || ! command -v xchm >/dev/null || export MONO_HELP_VIEWER=xchm
