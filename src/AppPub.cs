@@ -215,14 +215,14 @@ namespace VX80App
 
             byte[] bs = enc.GetBytes(str);
 
-            DESCryptoServiceProvider des =
-                new DESCryptoServiceProvider();
+            Aes aes = Aes.Create();
             byte[] bsKey = enc.GetBytes(key);
-            des.Key = ResizeBytesArray(bsKey, des.Key.Length);
-            des.IV = ResizeBytesArray(bsKey, des.IV.Length);
+            aes.Key = ResizeBytesArray(bsKey, 32);
 
+            //IVは呼び出しごとに乱数で作られ、暗号文の先頭に置く
             MemoryStream msOut = new MemoryStream();
-            ICryptoTransform encryptor = des.CreateEncryptor();
+            msOut.Write(aes.IV, 0, aes.IV.Length);
+            ICryptoTransform encryptor = aes.CreateEncryptor();
             CryptoStream csOut =
                 new CryptoStream(msOut, encryptor, CryptoStreamMode.Write);
 
@@ -240,17 +240,18 @@ namespace VX80App
         public static string DecryptString(string str, string key)
         {
             System.Text.Encoding enc = System.Text.Encoding.UTF8;
-            DESCryptoServiceProvider des =
-                new System.Security.Cryptography.DESCryptoServiceProvider();
+            Aes aes = Aes.Create();
             byte[] bsKey = enc.GetBytes(key);
-            des.Key = ResizeBytesArray(bsKey, des.Key.Length);
-            des.IV = ResizeBytesArray(bsKey, des.IV.Length);
+            aes.Key = ResizeBytesArray(bsKey, 32);
 
             //暗号化されたデータはStringを使用しない(Stream、byte[]、Fileなどを使用)
             byte[] bsDec = Convert.FromBase64String(str);
+            byte[] bsIV = new byte[aes.IV.Length];
+            Array.Copy(bsDec, bsIV, bsIV.Length);
+            aes.IV = bsIV;
 
-            MemoryStream msDec = new MemoryStream(bsDec);
-            ICryptoTransform decryptor = des.CreateDecryptor();
+            MemoryStream msDec = new MemoryStream(bsDec, bsIV.Length, bsDec.Length - bsIV.Length);
+            ICryptoTransform decryptor = aes.CreateDecryptor();
             CryptoStream csDec =
                 new CryptoStream(msDec, decryptor, CryptoStreamMode.Read);
             //復号化したデータを取り出す

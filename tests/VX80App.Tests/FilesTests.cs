@@ -259,6 +259,8 @@ namespace VX80App.Tests
             string enc = AppPub.EncryptString("VX-80 設定", AppPub.ST_CRYP_KEYPWD_64);
             Assert.NotEqual("VX-80 設定", enc);
             Assert.Equal("VX-80 設定", AppPub.DecryptString(enc, AppPub.ST_CRYP_KEYPWD_64));
+            // a new IV each time: the same text never gives the same cipher text
+            Assert.NotEqual(enc, AppPub.EncryptString("VX-80 設定", AppPub.ST_CRYP_KEYPWD_64));
         }
     }
 }
