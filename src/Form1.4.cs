@@ -610,10 +610,11 @@ namespace VX80App
                         if (pb_nextPos <= 0 || i >= pb_nextPos)
                         {
                             nP += 1;
-                            if (nP == (nP4 + 1)) y1 = yF;
+                            if (nP == (nP4 + 1)) y1 = y1T + dH + pH + 2;
                             // From the 51st row on a page (nP4 + 1, with nP4 = 50), the label and
-                            // value columns move to the right half, at xR1 and xR2. The first 50
-                            // rows use the left half.
+                            // value columns move to the right half, at xR1 and xR2, starting again
+                            // at the top of the first row (below the header). The first 50 rows
+                            // use the left half.
                             if (nP >= (nP4 + 1))
                             {
                                 xf = xR1;

@@ -49,6 +49,8 @@ namespace VX80App.Tests
                 ps.PrinterSettings.ToPage = 4;
                 PrintPageEventArgs e = new PrintPageEventArgs(g, new Rectangle(50, 50, 750, 1000), new Rectangle(0, 0, 850, 1100), ps);
                 app.Call("pd_PrintPage", null, e);
+                // rows 51 to 100 stand beside the first 50, so nothing is drawn below the margin
+                Assert.True(Enumerable.Range(0, 850 * 50).All(p => bmp.GetPixel(p % 850, 1050 + p / 850).A == 0));
                 Assert.True(e.HasMorePages);
                 Assert.Equal(4, app.Get<int>("pb_curPageNum"));
                 Assert.Equal(300, app.Get<int>("pb_nextPos"));
