@@ -523,7 +523,7 @@ namespace VX80App {
             try {
                 if (sPath.Length > 0) {
                     if (File.Exists(sPath)) {
-                        FileStream fs = new FileStream(sPath, FileMode.Open);
+                        FileStream fs = new FileStream(sPath, FileMode.Open, FileAccess.Read);
                         try {
                             bool bColActOut = false;
                             BinaryFormatter sz = new BinaryFormatter();

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -49,14 +50,19 @@ namespace VX80App.Tests
                 }
                 Assert.Equal(new[] { "このアプリケーション用の保存ファイルではありません。 ", "新しいバージョンのアプリケーションで作成された保存ファイルは開けません。 " }, app.Messages);
                 Assert.Equal(50, app.Ctrl<NumericUpDown>("numBoxATS12").Value);
-                // another device version asks; No keeps the form, Yes loads it
+                // another device version asks; No keeps the form, Yes loads it (a file no one may write to)
                 app.FileAnswer = good;
-                app.Answers.Enqueue(DialogResult.No);
-                app.Click("openToolStripMenuItem");
-                Assert.StartsWith("この保存ファイルは、現在接続されている VX-80 とは異なるバージョン", app.Messages.Last());
-                Assert.Equal(50, app.Ctrl<NumericUpDown>("numBoxATS12").Value);
-                app.Click("openToolStripMenuItem");
-                Assert.Equal(77, app.Ctrl<NumericUpDown>("numBoxATS12").Value);
+                Process.Start("chattr", "+i " + good).WaitForExit();
+                try
+                {
+                    app.Answers.Enqueue(DialogResult.No);
+                    app.Click("openToolStripMenuItem");
+                    Assert.StartsWith("この保存ファイルは、現在接続されている VX-80 とは異なるバージョン", app.Messages.Last());
+                    Assert.Equal(50, app.Ctrl<NumericUpDown>("numBoxATS12").Value);
+                    app.Click("openToolStripMenuItem");
+                    Assert.Equal(77, app.Ctrl<NumericUpDown>("numBoxATS12").Value);
+                }
+                finally { Process.Start("chattr", "-i " + good).WaitForExit(); }
                 Assert.Equal(good, app.Get<string>("curOpenFile"));
                 Assert.Equal("Last loaded：ファイルから", app.Get<ToolStripStatusLabel>("toolStripStatusLblNoLoad").Text);
             }
