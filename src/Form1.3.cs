@@ -99,8 +99,8 @@ namespace VX80App
 				if (bRet)
 				{
 					// Convert.ToByte throws on a reply that is not a decimal number from 0 to 255;
-					// the empty catch then ends the read with bRet already true from the query, so
-					// the fields read so far are still returned.
+					// the catch then ends the read with bRet false, so the fields read so far are
+					// dropped.
 					tmpByte = Convert.ToByte(pb_sNum, 10);
 					so.ATE = Convert.ToBoolean(AppOrg.GetByteInVal(tmpByte, 1,1));
 					so.ATP_ATT = Convert.ToBoolean(AppOrg.GetByteInVal(tmpByte, 5,5));
@@ -690,6 +690,7 @@ namespace VX80App
 			}
 			catch
 			{
+				bRet = false;
 			}
 
 			// Echo is restored with up to 4 retries even after a failure, so the device is not

@@ -233,9 +233,16 @@ namespace VX80App.Tests
             }
         }
 
-        public Stub()
+        /// <summary>With ask set, the stand-in answers that command line with reply instead (a device's wrong answer).</summary>
+        public Stub(string ask = null, string reply = null)
         {
             ProcessStartInfo psi = new ProcessStartInfo("bash", Path.Combine(Repo, "stubs", "vx80.sh") + " " + PortPath) { UseShellExecute = false };
+            if (ask != null)
+            {
+                File.WriteAllText(PortPath + ".py", "import sys\nsys.path.insert(0, '" + Path.Combine(Repo, "stubs") + "')\nimport vx80_stub as s\nline = s.VX80.line\n"
+                    + "s.VX80.line = lambda d, raw: '\\r\\n" + reply + "\\r\\n\\r\\nOK\\r\\n' if raw.strip().upper() == '" + ask + "' else line(d, raw)\ns.main()\n");
+                psi = new ProcessStartInfo("socat", "PTY,link=" + PortPath + ",raw,echo=0 EXEC:\"python3 " + PortPath + ".py\"") { UseShellExecute = false };
+            }
             psi.EnvironmentVariables["VX80_LOG"] = LogPath;
             proc = Process.Start(psi);
             for (int i = 0; i < 100 && !File.Exists(PortPath); i++) Thread.Sleep(100);
@@ -244,7 +251,7 @@ namespace VX80App.Tests
 
         public void Dispose()
         {
-            try { proc.Kill(); proc.WaitForExit(5000); File.Delete(LogPath); } catch { }
+            try { proc.Kill(); proc.WaitForExit(5000); File.Delete(LogPath); File.Delete(PortPath + ".py"); } catch { }
         }
     }
 }

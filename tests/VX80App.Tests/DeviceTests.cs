@@ -51,6 +51,15 @@ namespace VX80App.Tests
                 Assert.True(app.Query("ATS14?", "NUMDAM"));
                 Assert.Equal("34", app.Get<string>("pb_sNum"));
             }
+            // a reply out of range ends the read, and the form keeps its settings
+            using (Stub stub = new Stub("ATS2?", "300"))
+            using (App app = App.Start(stub.PortPath))
+            {
+                app.Run(() => app.Ctrl<NumericUpDown>("numBoxATS2").Value = 50);
+                app.Click("btnOpnPortRead");
+                Assert.Equal("VX-80から設定を読み込めませんでした。", app.Messages.Last());
+                Assert.Equal(50, app.Ctrl<NumericUpDown>("numBoxATS2").Value);
+            }
         }
 
         [Fact]
