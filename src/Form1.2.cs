@@ -772,6 +772,7 @@ namespace VX80App
 			}
 			catch
 			{
+				bInit = false;
 			}
 
 			ChgProgressBarStat( false, "", 0, false );
