@@ -513,13 +513,10 @@ namespace VX80App
                 {
                     img = Resources.logoPrint;
                 }
-                else
-                {
-                    // The logo is scaled to a fifth of the printable width, keeping its aspect
-                    // ratio. For example, lw 600 and a 300x100 image give 120x40.
-                    imgW = lw / 5;
-                    imgH = img.Height * imgW / img.Width;
-                }
+                // The logo is scaled to a fifth of the printable width, keeping its aspect
+                // ratio. For example, lw 600 and a 300x100 image give 120x40.
+                imgW = lw / 5;
+                imgH = img.Height * imgW / img.Width;
 
                 int xL1 = 0;
                 int xL2 = 0;
