@@ -478,6 +478,7 @@ namespace VX80App
         /// </summary>
         private void pd_PrintPage(object sender, PrintPageEventArgs e)
         {
+            Image img = null;
             try
             {
                 int showNum = 100; // 1Pの表示件数
@@ -502,7 +503,6 @@ namespace VX80App
                 int x2 = e.MarginBounds.Right - 2;
                 int lw = x2 - x1;
 
-                Image img = null;
                 int imgW = 0;
                 int imgH = 0;
                 if (File.Exists(Application.StartupPath + "\\images\\logoPrint.png"))
@@ -671,7 +671,9 @@ namespace VX80App
                 }
                 pb_curPageNum++;
 
-                img.Dispose();
+                fontB.Dispose();
+                fontNorm.Dispose();
+                sf.Dispose();
             }
             catch (Exception ex)
             {
@@ -680,6 +682,8 @@ namespace VX80App
             }
             finally
             {
+                // The logo is released here, so a failed page does not keep its file open.
+                if (img != null) img.Dispose();
                 // This runs even after an exception, because HasMorePages is forced to false in
                 // the catch. The next job therefore never inherits a mid-job page number.
                 if (!e.HasMorePages)
