@@ -781,7 +781,10 @@ namespace VX80App
                     }
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
         private void contentsToolStripMenuItem_Click(object sender, EventArgs e)
         {
