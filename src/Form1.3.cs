@@ -924,6 +924,7 @@ namespace VX80App
 						pb_nInt = -1;
 						FormComSet frmChild = new FormComSet();
 						frmChild.ShowDialog(this);
+						frmChild.Dispose();
 						nRate = GetCmb41ToBps(pb_nInt);
 					}
 					serialPort1.PortName = sPort;
