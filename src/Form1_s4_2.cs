@@ -706,7 +706,11 @@ namespace VX80App
 					AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "ComPort", cmbBoxPort.Text);
 				}
 			}
-			catch {}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				ChgCtrlsEnabled(serialPort1.IsOpen);
+			}
 			// The wait and state fields are reset here on every exit path so that the next
 			// operation starts clean.
 			ChgProgressBarStat(false, "", 0, false);		// 進捗バー非表示
