@@ -500,9 +500,11 @@ namespace VX80App
 
                 RegistryKey regKey2 = Registry.ClassesRoot.CreateSubKey(sProp);
                 regKey2.SetValue("", AppOrg.APP_F_DESCRIPTION);
-                regKey2 = regKey2.CreateSubKey(@"shell\open");                        //アイテム
+                regKey2.Close();
+                regKey2 = Registry.ClassesRoot.CreateSubKey(sProp + @"\shell\open");       //アイテム
                 regKey2.SetValue("", AppOrg.APP_F_VERB_DESCRIPTION);
-                regKey2 = regKey2.CreateSubKey("command");                           //コマンドライン
+                regKey2.Close();
+                regKey2 = Registry.ClassesRoot.CreateSubKey(sProp + @"\shell\open\command"); //コマンドライン
                 regKey2.SetValue("", rStrAppPathArgs);
                 regKey2.Close();
 
