@@ -152,14 +152,14 @@ namespace VX80App
             r_so.AT_TG1 = 0;
             r_so.AT_TL = 0;
             r_so.DTMF_ARY = GetInitStrAry("", 80);
-            r_so.E_ARY = GetInitUshortAry(0, CD1230_BUSY);
-            r_so.F_ARY = GetInitUshortAry(0, CD1230_BUSY);
-            r_so.I_ARY = GetInitUshortAry(0, CD1230_BUSY);
-            r_so.L_ARY = GetInitUshortAry(0, CD1230_BUSY);
-            r_so.O_ARY = GetInitUshortAry(0, CD1230_BUSY);
+            r_so.E_ARY = GetInitUshortAry(0, 16);
+            r_so.F_ARY = GetInitUshortAry(0, 16);
+            r_so.I_ARY = GetInitUshortAry(0, 16);
+            r_so.L_ARY = GetInitUshortAry(0, 16);
+            r_so.O_ARY = GetInitUshortAry(0, 16);
             r_so.DAMMY_ARY = GetInitByteAry(0, 1024);
-            r_so.DS_ARY = new DipSetObj[CD1230_BUSY];
-            for (int i = 0; i < CD1230_BUSY; i++)
+            r_so.DS_ARY = new DipSetObj[16];
+            for (int i = 0; i < 16; i++)
             {
                 r_so.DS_ARY[i] = NewInitDipSetObj();
             }
@@ -180,15 +180,15 @@ namespace VX80App
             r_ds.AT_VP = false;
             r_ds.AT_VQ = false;
             r_ds.AT_VR = false;
-            r_ds.SA_ARY = GetInitByteAry(0, CD1230_CONN);
-            r_ds.SB_ARY = GetInitByteAry(0, CD1230_CONN);
-            r_ds.SE_ARY = GetInitByteAry(0, CD1230_CONN);
-            r_ds.SF_ARY = GetInitByteAry(0, CD1230_CONN);
-            r_ds.SS_ARY = GetInitBoolAry(false, CD1230_CONN);
-            r_ds.ST_ARY = GetInitBoolAry(false, CD1230_CONN);
-            r_ds.X_ARY = GetInitByteAry(0, CD1230_CONN);
-            r_ds.Y_ARY = GetInitByteAry(0, CD1230_CONN);
-            r_ds.Z_ARY = GetInitByteAry(0, CD1230_CONN);
+            r_ds.SA_ARY = GetInitByteAry(0, 32);
+            r_ds.SB_ARY = GetInitByteAry(0, 32);
+            r_ds.SE_ARY = GetInitByteAry(0, 32);
+            r_ds.SF_ARY = GetInitByteAry(0, 32);
+            r_ds.SS_ARY = GetInitBoolAry(false, 32);
+            r_ds.ST_ARY = GetInitBoolAry(false, 32);
+            r_ds.X_ARY = GetInitByteAry(0, 32);
+            r_ds.Y_ARY = GetInitByteAry(0, 32);
+            r_ds.Z_ARY = GetInitByteAry(0, 32);
             r_ds.DAMMY_ARY = GetInitByteAry(0, 128);
             return r_ds;
         }
