@@ -216,7 +216,7 @@ namespace VX80App
 				// pb_bWaitDTMF28 is set only around this query, so the reply is stored in
 				// pb_sDTMF28. It is cleared again after the try block in case the call threw.
 				pb_bWaitDTMF28 = true;
-				bool isSuccess = WriteNeedResult2(2, "AT&ZN?", zeroBytes, "DTMF28DAM", 3000, 2);
+				bool isSuccess = WriteNeedResult2(2, "AT&ZN?", zeroBytes, AppOrg.DTMF28_1230_OK_DAMMY, 3000, 2);
 				pb_bWaitDTMF28 = false;
 				if (isSuccess)
 				{

@@ -91,7 +91,7 @@ namespace VX80App
                                     // The captured value is kept in pb_sDTMF28, and resV becomes
                                     // the marker "DTMF28DAM" so the wait-string comparison below
                                     // can match it.
-                                    resV = "DTMF28DAM";
+                                    resV = AppOrg.DTMF28_1230_OK_DAMMY;
                                 }
                             }
                             else if (pb_nWaitNum >= 0)
@@ -119,14 +119,14 @@ namespace VX80App
                                     pb_sNum = trimV;
                                     // As with DTMF28, the number is stored in pb_sNum and replaced
                                     // by the marker "NUMDAM" for matching.
-                                    resV = "NUMDAM";
+                                    resV = AppOrg.NUM_1230_OK_DAMMY;
                                 }
                             }
                             // The comparison ignores case. On a match, the leftover input is
                             // discarded so later lines cannot disturb the next command.
                             if (resV.ToLower() == pb_sWaitString.ToLower())
                             {
-                                pb_sWaitString = "RSV_MATCH";
+                                pb_sWaitString = AppOrg.APPCD_RECIEVE_MATCH;
                                 serialPort1.DiscardInBuffer();
                             }
                             else if (pb_nOverResults > 0)
@@ -136,40 +136,40 @@ namespace VX80App
                                 // For example, 3 ends the wait on either OK or ERROR.
                                 switch (resV)
                                 {
-                                    case "OK":
-                                        if ((pb_nOverResults & 1) > 0)
+                                    case AppOrg.RES1230_OK:
+                                        if ((pb_nOverResults & AppOrg.CD1230_OK) > 0)
                                         {
-                                            pb_sWaitString = "RSV_OVER";
+                                            pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         }
                                     break;
-                                    case "ERROR":
-                                        if ((pb_nOverResults & 2) > 0)
+                                    case AppOrg.RES1230_ERR:
+                                        if ((pb_nOverResults & AppOrg.CD1230_ERR) > 0)
                                         {
-                                            pb_sWaitString = "RSV_OVER";
+                                            pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         }
                                     break;
-                                    case "VCON":
-                                        if ((pb_nOverResults & 4) > 0)
+                                    case AppOrg.RES1230_VCON:
+                                        if ((pb_nOverResults & AppOrg.CD1230_VCON) > 0)
                                         {
-                                            pb_sWaitString = "RSV_OVER";
+                                            pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         }
                                     break;
-                                    case "NO CARRIER":
-                                        if ((pb_nOverResults & 8) > 0)
+                                    case AppOrg.RES1230_NO_CARRIER:
+                                        if ((pb_nOverResults & AppOrg.CD1230_NO_CARRIER) > 0)
                                         {
-                                            pb_sWaitString = "RSV_OVER";
+                                            pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         }
                                     break;
-                                    case "BUSY":
-                                        if ((pb_nOverResults & 16) > 0)
+                                    case AppOrg.RES1230_BUSY:
+                                        if ((pb_nOverResults & AppOrg.CD1230_BUSY) > 0)
                                         {
-                                            pb_sWaitString = "RSV_OVER";
+                                            pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         }
                                     break;
-                                    case "CONNECT":
-                                        if ((pb_nOverResults & 32) > 0)
+                                    case AppOrg.RES1230_CONN:
+                                        if ((pb_nOverResults & AppOrg.CD1230_CONN) > 0)
                                         {
-                                            pb_sWaitString = "RSV_OVER";
+                                            pb_sWaitString = AppOrg.APPCD_RECIEVE_OVER;
                                         }
                                     break;
                                 }
@@ -188,7 +188,7 @@ namespace VX80App
                 // set. The wait is ended with RSV_ERR only if no result was recorded yet.
                 sLog += APPMSG_BGN_TAG + ex.Message + "\n";
                 if (!IsInAppCode(pb_sWaitString, true))
-                    pb_sWaitString = "RSV_ERR";
+                    pb_sWaitString = AppOrg.APPCD_RECIEVE_ERR;
                 if (!pb_bHiddenEx) isHidden = false;
             }
             // Every line read in this call is logged, in order.
@@ -204,7 +204,7 @@ namespace VX80App
         private void serialPort1_ErrorReceived(object sender, SerialErrorReceivedEventArgs e)
         {
             if (!IsInAppCode(pb_sWaitString, true))
-                pb_sWaitString = "RSV_ERR";
+                pb_sWaitString = AppOrg.APPCD_RECIEVE_ERR;
             AddRecievedDataDelegate d = new AddRecievedDataDelegate(AddRecievedData);
             this.richTextBox1.BeginInvoke(d
                 , new object[] { APPMSG_BGN_TAG + "SerialPort : Error Received\n" });
@@ -275,7 +275,7 @@ namespace VX80App
         private void timer1_Tick(object sender, EventArgs e)
         {
             timer1.Enabled = false;
-            pb_sWaitString = "WAIT_TIMEOUT";
+            pb_sWaitString = AppOrg.APPCD_WAIT_TIMEOUT;
         }
         private void showVerWnd(object sender, EventArgs e)
         {

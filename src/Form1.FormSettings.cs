@@ -703,7 +703,7 @@ namespace VX80App
 
 					// The port name is saved to the registry whenever the port opened, even if the
 					// device check failed.
-					AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "ComPort", cmbBoxPort.Text);
+					AppPub.SetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_COMPORT, cmbBoxPort.Text);
 				}
 			}
 			catch (Exception ex)

@@ -94,7 +94,7 @@ namespace VX80App
 					pb_nWaitNum = 0;
 					// Bit 1 of S14 is read into so.ATE and bit 5 into so.ATP_ATT; if bit 1 is set,
 					// echo is switched off before the remaining queries.
-					bRet = WriteNeedResult2(0, "ATS14?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(0, "ATS14?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 				}
 				if (bRet)
 				{
@@ -123,7 +123,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "ATS2?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "ATS2?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.ATS2 = Convert.ToByte(pb_sNum, 10);
@@ -132,7 +132,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "ATS3?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "ATS3?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.ATS3 = Convert.ToByte(pb_sNum, 10);
@@ -141,7 +141,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "ATS4?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "ATS4?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.ATS4 = Convert.ToByte(pb_sNum, 10);
@@ -150,7 +150,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "ATS5?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "ATS5?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.ATS5 = Convert.ToByte(pb_sNum, 10);
@@ -162,7 +162,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "ATS9?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "ATS9?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.ATS9 = Convert.ToByte(pb_sNum, 10);
@@ -171,7 +171,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "ATS10?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "ATS10?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.ATS10 = Convert.ToByte(pb_sNum, 10);
@@ -180,7 +180,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "ATS12?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "ATS12?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.ATS12 = Convert.ToByte(pb_sNum, 10);
@@ -189,7 +189,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "ATS25?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "ATS25?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.ATS25 = Convert.ToByte(pb_sNum, 10);
@@ -198,7 +198,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "ATS30?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "ATS30?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.ATS30 = Convert.ToByte(pb_sNum, 10);
@@ -211,7 +211,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "ATS38?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "ATS38?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.ATS38 = Convert.ToByte(pb_sNum, 10);
@@ -220,7 +220,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "ATS39?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "ATS39?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.ATS39 = Convert.ToByte(pb_sNum, 10);
@@ -229,7 +229,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "ATS40?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "ATS40?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.ATS40 = Convert.ToByte(pb_sNum, 10);
@@ -248,7 +248,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "ATS41?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "ATS41?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.ATS41 = Convert.ToByte(pb_sNum, 10);
@@ -266,7 +266,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "ATS21?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "ATS21?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						tmpByte = Convert.ToByte(pb_sNum, 10);
@@ -278,7 +278,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "AT!P0?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "AT!P0?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						// The P, TL and E/F/I/L/O values are parsed as UInt16 because they can
@@ -289,7 +289,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "AT!P1?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "AT!P1?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.AT_P1 = Convert.ToUInt16(pb_sNum, 10);
@@ -300,7 +300,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "AT!T0?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "AT!T0?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.AT_T0 = Convert.ToByte(pb_sNum, 10);
@@ -309,7 +309,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "AT!T1?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "AT!T1?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.AT_T1 = Convert.ToByte(pb_sNum, 10);
@@ -320,7 +320,7 @@ namespace VX80App
 					// The CLS query waits for count 1, while the neighbouring numeric queries wait
 					// for count 0.
 					pb_nWaitNum = 1;
-					bRet = WriteNeedResult2(2, "AT#CLS?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "AT#CLS?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.AT_CLS = Convert.ToByte(pb_sNum, 10);
@@ -329,7 +329,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "AT#SPK0?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "AT#SPK0?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.AT_SPK0 = Convert.ToByte(pb_sNum, 10);
@@ -338,7 +338,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "AT#SPK1?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "AT#SPK1?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.AT_SPK1 = Convert.ToByte(pb_sNum, 10);
@@ -349,7 +349,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "AT#TC0?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "AT#TC0?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.AT_TC0 = Convert.ToByte(pb_sNum, 10);
@@ -358,7 +358,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "AT#TC1?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "AT#TC1?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.AT_TC1 = Convert.ToByte(pb_sNum, 10);
@@ -367,7 +367,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "AT#TG0?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "AT#TG0?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.AT_TG0 = Convert.ToByte(pb_sNum, 10);
@@ -376,7 +376,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "AT#TG1?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "AT#TG1?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.AT_TG1 = Convert.ToByte(pb_sNum, 10);
@@ -385,7 +385,7 @@ namespace VX80App
 				if (bRet)
 				{
 					pb_nWaitNum = 0;
-					bRet = WriteNeedResult2(2, "AT#TL?", zeroBytes, "NUMDAM", 3000, 2);
+					bRet = WriteNeedResult2(2, "AT#TL?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 					if (bRet)
 					{
 						so.AT_TL = Convert.ToUInt16(pb_sNum, 10);
@@ -414,7 +414,7 @@ namespace VX80App
 					{
 						pb_bWaitDTMF28 = true;
 						sc1 = sHex + i.ToString() + "?";
-						bRet = WriteNeedResult2(2, sc1, zeroBytes, "DTMF28DAM", 3000, 2);
+						bRet = WriteNeedResult2(2, sc1, zeroBytes, AppOrg.DTMF28_1230_OK_DAMMY, 3000, 2);
 						pb_bWaitDTMF28 = false;
 						if (bRet == false)
 						{
@@ -464,7 +464,7 @@ namespace VX80App
 						{
 							pb_nWaitNum = 0;
 							sc1 = sHex + i.ToString() + "?";
-							bRet = WriteNeedResult2(2, sc1, zeroBytes, "NUMDAM", 3000, 2);
+							bRet = WriteNeedResult2(2, sc1, zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 							if (bRet == false)
 							{
 								break;
@@ -524,7 +524,7 @@ namespace VX80App
 						if (bRet)
 						{
 							pb_nWaitNum = 1;
-							bRet = WriteNeedResult2(2, "AT!VC?", zeroBytes, "NUMDAM", 3000, 2);
+							bRet = WriteNeedResult2(2, "AT!VC?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 							if (bRet)
 							{
 								so.DS_ARY[i].AT_VC = Convert.ToBoolean(Convert.ToByte(pb_sNum, 10));
@@ -532,7 +532,7 @@ namespace VX80App
 							if (bRet)
 							{
 								pb_nWaitNum = 1;
-								bRet = WriteNeedResult2(2, "AT!VD?", zeroBytes, "NUMDAM", 3000, 2);
+								bRet = WriteNeedResult2(2, "AT!VD?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 								if (bRet)
 								{
 									so.DS_ARY[i].AT_VD = Convert.ToBoolean(Convert.ToByte(pb_sNum, 10));
@@ -541,7 +541,7 @@ namespace VX80App
 							if (bRet)
 							{
 								pb_nWaitNum = 0;
-								bRet = WriteNeedResult2(2, "AT!VF?", zeroBytes, "NUMDAM", 3000, 2);
+								bRet = WriteNeedResult2(2, "AT!VF?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 								if (bRet)
 								{
 									so.DS_ARY[i].AT_VF = Convert.ToByte(pb_sNum, 10);
@@ -550,7 +550,7 @@ namespace VX80App
 							if (bRet)
 							{
 								pb_nWaitNum = 1;
-								bRet = WriteNeedResult2(2, "AT!VM?", zeroBytes, "NUMDAM", 3000, 2);
+								bRet = WriteNeedResult2(2, "AT!VM?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 								if (bRet)
 								{
 									so.DS_ARY[i].AT_VM = Convert.ToBoolean(Convert.ToByte(pb_sNum, 10));
@@ -559,7 +559,7 @@ namespace VX80App
 							if (bRet)
 							{
 								pb_nWaitNum = 1;
-								bRet = WriteNeedResult2(2, "AT!VP?", zeroBytes, "NUMDAM", 3000, 2);
+								bRet = WriteNeedResult2(2, "AT!VP?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 								if (bRet)
 								{
 									so.DS_ARY[i].AT_VP = Convert.ToBoolean(Convert.ToByte(pb_sNum, 10));
@@ -568,7 +568,7 @@ namespace VX80App
 							if (bRet)
 							{
 								pb_nWaitNum = 1;
-								bRet = WriteNeedResult2(2, "AT!VQ?", zeroBytes, "NUMDAM", 3000, 2);
+								bRet = WriteNeedResult2(2, "AT!VQ?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 								if (bRet)
 								{
 									so.DS_ARY[i].AT_VQ = Convert.ToBoolean(Convert.ToByte(pb_sNum, 10));
@@ -577,7 +577,7 @@ namespace VX80App
 							if (bRet)
 							{
 								pb_nWaitNum = 1;
-								bRet = WriteNeedResult2(2, "AT!VR?", zeroBytes, "NUMDAM", 3000, 2);
+								bRet = WriteNeedResult2(2, "AT!VR?", zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 								if (bRet)
 								{
 									so.DS_ARY[i].AT_VR = Convert.ToBoolean(Convert.ToByte(pb_sNum, 10));
@@ -630,7 +630,7 @@ namespace VX80App
 									{
 										pb_nWaitNum = 0;
 										sc1 = sHex2 + j.ToString() + "?";
-										bRet = WriteNeedResult2(2, sc1, zeroBytes, "NUMDAM", 3000, 2);
+										bRet = WriteNeedResult2(2, sc1, zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 										if (bRet == false)
 										{
 											break;
@@ -803,14 +803,14 @@ namespace VX80App
 				{
 					// Only RSV_MATCH counts as success; a timeout, overrun, error or an unchanged
 					// string all return false.
-					case "RSV_MATCH":
+					case AppOrg.APPCD_RECIEVE_MATCH:
 						bRet = true;
 						break;
-					case "WAIT_TIMEOUT":
+					case AppOrg.APPCD_WAIT_TIMEOUT:
 						break;
-					case "RSV_OVER":
+					case AppOrg.APPCD_RECIEVE_OVER:
 						break;
-					case "RSV_ERR":
+					case AppOrg.APPCD_RECIEVE_ERR:
 						break;
 				}
 			}  
@@ -1084,7 +1084,7 @@ namespace VX80App
 
 			#region Com Port
 
-			string sComPortName = AppPub.GetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, "ComPort");
+			string sComPortName = AppPub.GetStringReg(AppOrg.m_rrtRegRoot_Usr, AppOrg.m_sRegKey_Usr_Set, AppOrg.ST_REGVAL_COMPORT);
 			string[] ary = null;
 			cmbBoxPort.Items.Clear();
 			ary = GetComPortAry();

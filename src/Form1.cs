@@ -115,10 +115,10 @@ namespace VX80App {
                     return true;
                 }
                 switch (s) {
-                    case "WAIT_TIMEOUT":
-                    case "RSV_MATCH":
-                    case "RSV_OVER":
-                    case "RSV_ERR":
+                    case AppOrg.APPCD_WAIT_TIMEOUT:
+                    case AppOrg.APPCD_RECIEVE_MATCH:
+                    case AppOrg.APPCD_RECIEVE_OVER:
+                    case AppOrg.APPCD_RECIEVE_ERR:
                         bRet = true;
                         break;
                 }
@@ -489,7 +489,7 @@ namespace VX80App {
                         return false;
                     }
                     AppSaveObj SaveObj = new AppSaveObj();
-                    SaveObj.sv_sAppName = "VX80App";
+                    SaveObj.sv_sAppName = AppOrg.ST_SAVE_APP_NAME;
                     SaveObj.sv_setObj = Tmp;
                     SaveObj.sv_sTK1230Ver = pb_s1230Ver;
                     SaveObj.sv_sAppVer = Assembly.GetExecutingAssembly().GetName().Version.ToString();
@@ -532,7 +532,7 @@ namespace VX80App {
                             // The checks run in this order: app name, app version, then device
                             // version. Any refusal sets bColActOut, which skips the later checks
                             // and the form load.
-                            if (SaveObj.sv_sAppName != "VX80App") {
+                            if (SaveObj.sv_sAppName != AppOrg.ST_SAVE_APP_NAME) {
                                 if (!bLoadInitSet) {
                                     MessageBox.Show("このアプリケーション用の保存ファイルではありません。 ",
                                         Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
