@@ -436,12 +436,12 @@ namespace VX80App {
                 sSaveTo = sOpenedFile;
             }
             if (string.IsNullOrEmpty(sSaveTo)) {
-                SaveFileDialog ofn2 = new SaveFileDialog();
-                ofn2.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-                ofn2.Filter = "VXA ファイル (*.vxa)|*.vxa";
-                ofn2.Title = "名前を付けてこの設定を保存";
-                if (ofn2.ShowDialog(this) == DialogResult.OK) {
-                    string fnm = ofn2.FileName;
+                SaveFileDialog sfd = new SaveFileDialog();
+                sfd.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+                sfd.Filter = "VXA ファイル (*.vxa)|*.vxa";
+                sfd.Title = "名前を付けてこの設定を保存";
+                if (sfd.ShowDialog(this) == DialogResult.OK) {
+                    string fnm = sfd.FileName;
                     if (fnm.Length > 0) {
                         if (!SerializeToFile(fnm)) {
                             MessageBox.Show("保存中にエラーが発生しました。 ",
@@ -525,31 +525,31 @@ namespace VX80App {
                     if (File.Exists(sPath)) {
                         FileStream fs = new FileStream(sPath, FileMode.Open, FileAccess.Read);
                         try {
-                            bool bColActOut = false;
+                            bool bRefused = false;
                             BinaryFormatter sz = new BinaryFormatter();
                             sz.Binder = new SaveFileBinder();
                             AppSaveObj SaveObj = (AppSaveObj)sz.Deserialize(fs);
                             // The checks run in this order: app name, app version, then device
-                            // version. Any refusal sets bColActOut, which skips the later checks
+                            // version. Any refusal sets bRefused, which skips the later checks
                             // and the form load.
                             if (SaveObj.sv_sAppName != AppOrg.ST_SAVE_APP_NAME) {
                                 if (!bLoadInitSet) {
                                     MessageBox.Show("このアプリケーション用の保存ファイルではありません。 ",
                                         Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 }
-                                bColActOut = true;
+                                bRefused = true;
                             }
-                            if (!bColActOut) {
-                                string sOthVer = Assembly.GetExecutingAssembly().GetName().Version.ToString();
+                            if (!bRefused) {
+                                string sNowVer = Assembly.GetExecutingAssembly().GetName().Version.ToString();
                                 int nCompVersion;
                                 Version vSaved;
                                 // Version compares field by field numerically, so 1.10 counts as
                                 // newer than 1.9. A version string that cannot be parsed falls
                                 // back to a case-insensitive text comparison.
                                 if (Version.TryParse(SaveObj.sv_sAppVer, out vSaved)) {
-                                    nCompVersion = vSaved.CompareTo(new Version(sOthVer));
+                                    nCompVersion = vSaved.CompareTo(new Version(sNowVer));
                                 } else {
-                                    nCompVersion = string.Compare(SaveObj.sv_sAppVer, sOthVer, true);
+                                    nCompVersion = string.Compare(SaveObj.sv_sAppVer, sNowVer, true);
                                 }
                                 // Files from a newer app version are refused. Files from the same
                                 // or an older version are accepted.
@@ -558,10 +558,10 @@ namespace VX80App {
                                         MessageBox.Show("新しいバージョンのアプリケーションで作成された保存ファイルは開けません。 ",
                                             Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                                     }
-                                    bColActOut = true;
+                                    bRefused = true;
                                 }
                             }
-                            if (!bLoadInitSet && !bColActOut) {
+                            if (!bLoadInitSet && !bRefused) {
                                 // The device-version question is asked only when both the
                                 // connected device's version and the file's version are known and
                                 // they differ.
@@ -570,12 +570,12 @@ namespace VX80App {
                                         if (MessageBox.Show("この保存ファイルは、現在接続されている VX-80 とは異なるバージョン用のデータです。 \n" +
                                                             "この保存ファイルを開きますか？ ",
                                             Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Information) != DialogResult.Yes) {
-                                            bColActOut = true;
+                                            bRefused = true;
                                         }
                                     }
                                 }
                             }
-                            if (!bColActOut) {
+                            if (!bRefused) {
                                 if (!SetFormSet(SaveObj.sv_setObj)) {
                                     if (!bLoadInitSet) {
                                         MessageBox.Show("保存ファイルからのデータ読み込みに失敗しました。 ",
