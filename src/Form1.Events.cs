@@ -32,9 +32,9 @@ namespace VX80App
                 while (serialPort1.BytesToRead > 0)
                 {
                     // These flags tell the handler to drop everything still buffered. After the
-                    // version line is found, pb_bVerAtrer causes the lines that follow to be
+                    // version line is found, pb_bVerReceived causes the lines that follow to be
                     // thrown away unread.
-                    if (pb_bDelInBuf || pb_bVerAtrer)
+                    if (pb_bDelInBuf || pb_bVerReceived)
                     {
                         serialPort1.DiscardInBuffer();
                         return;
@@ -63,7 +63,7 @@ namespace VX80App
                                     pb_s1230Ver = pb_s1230Ver.Trim();
 
                                     resV = "ELRAVO Tone Processor Version";
-                                    pb_bVerAtrer = true; // EmptyおよびRef_Setを受信しないようにする
+                                    pb_bVerReceived = true; // EmptyおよびRef_Setを受信しないようにする
                                 }
                             }
 
@@ -587,10 +587,10 @@ namespace VX80App
                     int xf = 0;
                     int x1f = xL2;
                     int yF = y1;
-                    int nMax2 = 50;
+                    int nNoColW = 50;
 
                     int nP = 0;
-                    int nP4 = showNum / 2;
+                    int nHalfRows = showNum / 2;
                     int i;
                     for (i = 0; i < nMax; i++)
                     {
@@ -607,12 +607,12 @@ namespace VX80App
                         if (pb_nextPos <= 0 || i >= pb_nextPos)
                         {
                             nP += 1;
-                            if (nP == (nP4 + 1)) y1 = y1T + dH + pH + 2;
-                            // From the 51st row on a page (nP4 + 1, with nP4 = 50), the label and
-                            // value columns move to the right half, at xR1 and xR2, starting again
-                            // at the top of the first row (below the header). The first 50 rows
-                            // use the left half.
-                            if (nP >= (nP4 + 1))
+                            if (nP == (nHalfRows + 1)) y1 = y1T + dH + pH + 2;
+                            // From the 51st row on a page (nHalfRows + 1, with nHalfRows = 50), the
+                            // label and value columns move to the right half, at xR1 and xR2,
+                            // starting again at the top of the first row (below the header). The
+                            // first 50 rows use the left half.
+                            if (nP >= (nHalfRows + 1))
                             {
                                 xf = xR1;
                                 x1f = xR2;
@@ -622,14 +622,14 @@ namespace VX80App
                             // drawn across both halves.
                             if (xf == 0)
                             {
-                                e.Graphics.FillRectangle(brushGG, xL1, y1 + 1, nMax2, dH + pH);
-                                e.Graphics.FillRectangle(brushGG, xL1 + xR1, y1 + 1, nMax2, dH + pH);
+                                e.Graphics.FillRectangle(brushGG, xL1, y1 + 1, nNoColW, dH + pH);
+                                e.Graphics.FillRectangle(brushGG, xL1 + xR1, y1 + 1, nNoColW, dH + pH);
                             }
                             y1 += dH;
                             e.Graphics.DrawString((i + 1).ToString("0000"), fontNorm,
                                 brush, xL1 + xf + 5, y1, sf);
                             e.Graphics.DrawString(printAry[i, 0], fontNorm,
-                                brush, xL1 + xf + nMax2 + 8, y1, sf);
+                                brush, xL1 + xf + nNoColW + 8, y1, sf);
                             e.Graphics.DrawString(printAry[i, 1], fontNorm,
                                 brush, xL1 + x1f + 8, y1, sf);
                             y1 += pH;
@@ -637,10 +637,10 @@ namespace VX80App
                             {
                                 e.Graphics.DrawLine(pen, xL1, y1, xR3, y1);
                                 e.Graphics.DrawLine(pen, xL1, yF, xL1, y1);
-                                e.Graphics.DrawLine(pen, xL1 + nMax2, yF, xL1 + nMax2, y1);
+                                e.Graphics.DrawLine(pen, xL1 + nNoColW, yF, xL1 + nNoColW, y1);
                                 e.Graphics.DrawLine(pen, xL1 + xL2, yF, xL1 + xL2, y1);
                                 e.Graphics.DrawLine(pen, xL1 + xR1, yF, xL1 + xR1, y1);
-                                e.Graphics.DrawLine(pen, xL1 + xR1 + nMax2, yF, xL1 + xR1 + nMax2, y1);
+                                e.Graphics.DrawLine(pen, xL1 + xR1 + nNoColW, yF, xL1 + xR1 + nNoColW, y1);
                                 e.Graphics.DrawLine(pen, xL1 + xR2, yF, xL1 + xR2, y1);
                                 e.Graphics.DrawLine(pen, xR3, yF, xR3, y1);
                             }

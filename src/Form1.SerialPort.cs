@@ -48,7 +48,7 @@ namespace VX80App
 		public byte				pb_nEmptyCnt;
 		public bool				pb_bDelInBuf;		// 曝...curBufの呉窒を猟忖
 		public int				pb_nInt;
-		bool			pb_bVerAtrer;
+		bool			pb_bVerReceived;
 		private bool bChanged;								// 爺・えや遺箭
 
 		public string pb_sWaitString = "";
@@ -398,22 +398,22 @@ namespace VX80App
 					bRet = false;
 				}
 
-				string sHex = "";
-				string sHex2 = "";
+				string sPrefix = "";
+				string sPrefix2 = "";
 
 				string sc1;
 				int i;
 				if (bRet)
 				{
 					pb_nWaitNum = -1;
-					sHex = "AT&Z";
+					sPrefix = "AT&Z";
 					// This reads 80 DTMF entries, AT&Z0? to AT&Z79?, into DTMF_ARY, and
 					// pb_bWaitDTMF28 is set only for the length of each call. The first failure
 					// leaves the rest of the array at its initial values and ends the whole read.
 					for (i=0; i<80; i++)
 					{
 						pb_bWaitDTMF28 = true;
-						sc1 = sHex + i.ToString() + "?";
+						sc1 = sPrefix + i.ToString() + "?";
 						bRet = WriteNeedResult2(2, sc1, zeroBytes, AppOrg.DTMF28_1230_OK_DAMMY, 3000, 2);
 						pb_bWaitDTMF28 = false;
 						if (bRet == false)
@@ -444,26 +444,26 @@ namespace VX80App
 						switch (j)
 						{
 							case 0:
-								sHex = "AT!E";
+								sPrefix = "AT!E";
 								break;
 							case 1:
-								sHex = "AT!F";
+								sPrefix = "AT!F";
 								break;
 							case 2:
-								sHex = "AT!I";
+								sPrefix = "AT!I";
 								break;
 							case 3:
-								sHex = "AT!L";
+								sPrefix = "AT!L";
 								break;
 							case 4:
-								sHex = "AT!O";
+								sPrefix = "AT!O";
 								break;
 						}
 
 						for (i=0; i<16; i++)
 						{
 							pb_nWaitNum = 0;
-							sc1 = sHex + i.ToString() + "?";
+							sc1 = sPrefix + i.ToString() + "?";
 							bRet = WriteNeedResult2(2, sc1, zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 							if (bRet == false)
 							{
@@ -516,10 +516,10 @@ namespace VX80App
 					// AT!W=i selects set i of 16 before the V and S queries, and every reply below
 					// is stored in DS_ARY[i]. The selection has to succeed before any query for
 					// that set runs.
-					sHex = "AT!W=";
+					sPrefix = "AT!W=";
 					for (i=0; i<16; i++)
 					{
-						sc1 = sHex + i.ToString();
+						sc1 = sPrefix + i.ToString();
 						bRet = WriteNeedResult2(2, sc1, zeroBytes, "OK", 3000, 2);
 						if (bRet)
 						{
@@ -595,31 +595,31 @@ namespace VX80App
 									switch (k)
 									{
 										case 0:
-											sHex2 = "AT!SA";
+											sPrefix2 = "AT!SA";
 											break;
 										case 1:
-											sHex2 = "AT!SB";
+											sPrefix2 = "AT!SB";
 											break;
 										case 2:
-											sHex2 = "AT!SE";
+											sPrefix2 = "AT!SE";
 											break;
 										case 3:
-											sHex2 = "AT!SF";
+											sPrefix2 = "AT!SF";
 											break;
 										case 4:
-											sHex2 = "AT!SS";
+											sPrefix2 = "AT!SS";
 											break;
 										case 5:
-											sHex2 = "AT!ST";
+											sPrefix2 = "AT!ST";
 											break;
 										case 6:
-											sHex2 = "AT!X";
+											sPrefix2 = "AT!X";
 											break;
 										case 7:
-											sHex2 = "AT!Y";
+											sPrefix2 = "AT!Y";
 											break;
 										case 8:
-											sHex2 = "AT!Z";
+											sPrefix2 = "AT!Z";
 											break;
 									}
 				
@@ -629,7 +629,7 @@ namespace VX80App
 									for (j=0; j<32; j++)
 									{
 										pb_nWaitNum = 0;
-										sc1 = sHex2 + j.ToString() + "?";
+										sc1 = sPrefix2 + j.ToString() + "?";
 										bRet = WriteNeedResult2(2, sc1, zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 										if (bRet == false)
 										{
@@ -881,7 +881,7 @@ namespace VX80App
 		}
 		void SendString(string sSend)
 		{
-			pb_bVerAtrer = false;
+			pb_bVerReceived = false;
 			if (String.IsNullOrEmpty(sSend) != true)
 			{
 				// Commands are sent in lower case with a trailing newline; an empty string sends
@@ -1007,35 +1007,35 @@ namespace VX80App
 		{
 			try
 			{
-				pb_bVerAtrer = false;
+				pb_bVerReceived = false;
 
 				int nBytesLen = bytesWrite.Length;
-				int nAddOs = 0;
+				int nWriteLen = 0;
 				// Data is written in blocks of at most 255 bytes, and the 0x10 0x03 pair is sent
 				// afterwards even when the loop stopped early on request.
-				int nTmp = 255;
+				int nBlockLen = 255;
 				if (nBytesLen > 0)
 				{
-					for (int i=0; i<nBytesLen; i+=nTmp)
+					for (int i=0; i<nBytesLen; i+=nBlockLen)
 					{
 						if (pb_SerialBinStop)
 						{
 							break;
 						}
 
-						if (nBytesLen - i > nTmp)
+						if (nBytesLen - i > nBlockLen)
 						{
-							nAddOs = nTmp;
+							nWriteLen = nBlockLen;
 						}
 						else
 						{
-							nAddOs = nBytesLen - i;
+							nWriteLen = nBytesLen - i;
 						}
-						serialPort1.Write(bytesWrite, i, nAddOs);
+						serialPort1.Write(bytesWrite, i, nWriteLen);
 						Application.DoEvents();
 					}
-					byte[] cent = new byte[2] { 0x10, 0x03 };
-					serialPort1.Write(cent, 0, 2);
+					byte[] endBytes = new byte[2] { 0x10, 0x03 };
+					serialPort1.Write(endBytes, 0, 2);
 				}
 			}  
 			catch (System.Exception ex)  
