@@ -349,7 +349,7 @@ namespace VX80App
             {
                 uint nValInByte = 0;
                 nValInByte = nSrcByte;
-                nValInByte = (uint)(nValInByte >> nBgnBit);
+                nValInByte = nValInByte >> nBgnBit;
                 nValInByte = nValInByte & GetMask(nEndBit - nBgnBit + 1);
                 r_nVal = (byte)nValInByte;
             }

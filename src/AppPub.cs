@@ -199,7 +199,7 @@ namespace VX80App
                         break;
                 }
 
-                key.SetValue(rSetValueName, (object)location);
+                key.SetValue(rSetValueName, location);
                 key.Close();
                 bRet = true;
             }
@@ -433,7 +433,7 @@ namespace VX80App
                                     wh.dataChank = "data";
                                     //データチャンクのサイズ
                                     wh.dataChankSize = BitConverter.ToInt32(br.ReadBytes(4), 0);
-                                    int nBytePerSec = (int)(wh.sampleRate * wh.blockSize);
+                                    int nBytePerSec = wh.sampleRate * wh.blockSize;
                                     wh.PlayTimeMs = (int)(wh.dataChankSize / (double)nBytePerSec * 1000);
                                     nRet = 1;
                                     break;

@@ -51,14 +51,14 @@ namespace VX80App
 					for(nCnt=0; nCnt<32; nCnt++)
 					{
 						NumericUpDown sa_nb	= (NumericUpDown)tabPageSA.Controls["sa_nb_" + i.ToString()+"_"+nCnt.ToString()];
-						sa_nb.Value			= (int)DsSrc.SA_ARY[nCnt];
+						sa_nb.Value			= DsSrc.SA_ARY[nCnt];
 					}
 
 					TabPage tabPageSB		= (TabPage)tabDest.Controls[NM_TABPAGE_DIP_B + i.ToString()];
 					for(nCnt=0; nCnt<32; nCnt++)
 					{
 						NumericUpDown sb_nb	= (NumericUpDown)tabPageSB.Controls["sb_nb_" + i.ToString()+"_" + nCnt.ToString()];
-						sb_nb.Value			= (int)DsSrc.SB_ARY[nCnt];
+						sb_nb.Value			= DsSrc.SB_ARY[nCnt];
 					}
 
 					TabPage tabPageSE		= (TabPage)tabDest.Controls[NM_TABPAGE_DIP_E + i.ToString()];
@@ -93,21 +93,21 @@ namespace VX80App
 					for(nCnt=0; nCnt<32; nCnt++)
 					{
 						NumericUpDown xx_nb= (NumericUpDown)tabPageX.Controls["xx_nb_" + i.ToString()+"_" + nCnt.ToString()];
-						xx_nb.Value			= (int)DsSrc.X_ARY[nCnt];
+						xx_nb.Value			= DsSrc.X_ARY[nCnt];
 					}
 
 					TabPage tabPageY		= (TabPage)tabDest.Controls[NM_TABPAGE_DIP_OFF + i.ToString()];
 					for(nCnt=0; nCnt<32; nCnt++)
 					{
 						NumericUpDown yy_nb= (NumericUpDown)tabPageY.Controls["yy_nb_" + i.ToString()+"_" + nCnt.ToString()];
-						yy_nb.Value			= (int)DsSrc.Y_ARY[nCnt];
+						yy_nb.Value			= DsSrc.Y_ARY[nCnt];
 					}
 
 					TabPage tabPageZ		= (TabPage)tabDest.Controls[NM_TABPAGE_DIP_OPT + i.ToString()];
 					for(nCnt=0; nCnt<32; nCnt++)
 					{
 						NumericUpDown zz_nb= (NumericUpDown)tabPageZ.Controls["zz_nb_" + i.ToString()+"_" + nCnt.ToString()];
-						zz_nb.Value			= (int)DsSrc.Z_ARY[nCnt];
+						zz_nb.Value			= DsSrc.Z_ARY[nCnt];
 					}
 
 					// A single-target copy finishes after its one target. Only the 255 case
@@ -170,12 +170,12 @@ namespace VX80App
 				n32Data				= 0;
 				// Bit 64 takes precedence over bit 32; when both boxes are checked only 64 is
 				// added, so the two flags are never set together.
-				if	(chkBoxATS40_ex64.Checked)		{ n32Data += (UInt32)64U;		}
-				else if	(chkBoxATS40_ex32.Checked)	{ n32Data += (UInt32)32U;		}
+				if	(chkBoxATS40_ex64.Checked)		{ n32Data += 64U;		}
+				else if	(chkBoxATS40_ex32.Checked)	{ n32Data += 32U;		}
 				// Indices 0-5 are stored as-is; from 6 upward 10 is added, so index 6 becomes 16
 				// and index 7 becomes 17. The low part then overlaps the 32/64 flag bits only when
 				// the index reaches 22 or more.
-				if		(nCmbIdx >= 6)		{ n32Data += ((UInt32)nCmbIdx + (UInt32)10U);		}
+				if		(nCmbIdx >= 6)		{ n32Data += ((UInt32)nCmbIdx + 10U);		}
 				else						{ n32Data += (UInt32)nCmbIdx;						}
 				So.ATS40			= (byte)n32Data;
 				// AT&K is derived from ATS40 rather than read from its own control. It is 3 when
@@ -249,7 +249,7 @@ namespace VX80App
 					// distinguishable.
 					if (nudTmp.Value != System.Math.Floor(nudTmp.Value))
 					{
-						nVal				= (int)System.Math.Round((double)((double)nudTmp.Value * 2.0d));	//Round((95.5) * 2.0d)
+						nVal				= (int)System.Math.Round((double)nudTmp.Value * 2.0d);	//Round((95.5) * 2.0d)
 						nVal				+= 32768;
 						So.F_ARY[i]			= (UInt16)nVal;
 					}

@@ -161,8 +161,8 @@ namespace VX80App {
 
                 // ATS39 fills two combos from two bit ranges of one byte: bits 4 to 7 for the send
                 // side and bits 0 to 3 for the receive side.
-                cmbATS39_exS.SelectedIndex = (int)AppOrg.GetByteInVal(SoLoad.ATS39, 4, 7);
-                cmbATS39_exR.SelectedIndex = (int)AppOrg.GetByteInVal(SoLoad.ATS39, 0, 3);
+                cmbATS39_exS.SelectedIndex = AppOrg.GetByteInVal(SoLoad.ATS39, 4, 7);
+                cmbATS39_exR.SelectedIndex = AppOrg.GetByteInVal(SoLoad.ATS39, 0, 3);
 
                 bool b64 = false;
                 bool b32 = false;
@@ -190,7 +190,7 @@ namespace VX80App {
 
                 cmbAT_C.SelectedIndex = XchgBoolToInt(SoLoad.AT_C,1,0);
                 cmbAT_D.SelectedIndex = XchgBoolToInt(SoLoad.AT_D, 1, 0);
-                cmbAT_K.SelectedIndex = (int)(SoLoad.AT_K);
+                cmbAT_K.SelectedIndex = SoLoad.AT_K;
                 cmbAT_S.SelectedIndex = XchgBoolToInt(SoLoad.AT_S, 1, 0);
                 cmbATP_ATT.SelectedIndex = XchgBoolToInt(SoLoad.ATP_ATT, 1, 0);
                 
