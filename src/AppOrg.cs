@@ -347,8 +347,7 @@ namespace VX80App
 
             try
             {
-                uint nValInByte = 0;
-                nValInByte = nSrcByte;
+                uint nValInByte = nSrcByte;
                 nValInByte = nValInByte >> nBgnBit;
                 nValInByte = nValInByte & GetMask(nEndBit - nBgnBit + 1);
                 r_nVal = (byte)nValInByte;
@@ -361,8 +360,7 @@ namespace VX80App
         }
         public static uint GetMask(int nLen)
         {
-            uint r_nMaskVal = 0;
-            r_nMaskVal = (uint)Math.Pow(2, nLen) - 1;
+            uint r_nMaskVal = (uint)Math.Pow(2, nLen) - 1;
             return r_nMaskVal;
         }
 

@@ -112,8 +112,7 @@ namespace VX80App
 					nComboIndex = 16 * nComboIndex;
 					// The rate change and the save go in one command, so the new rate is stored as
 					// soon as the device answers "OK".
-					Boolean isSuccess = WriteNeedResult2(2, "ATS41=" + nComboIndex.ToString() + "&W",zeroBytes, "OK", 5000, 2);
-					if (isSuccess == true)
+					if (WriteNeedResult2(2, "ATS41=" + nComboIndex.ToString() + "&W",zeroBytes, "OK", 5000, 2))
 					{
 						nRet = nRateVal;
 					}

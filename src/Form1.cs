@@ -20,8 +20,7 @@ namespace VX80App {
         /// returned unchanged, never cut.
         /// </summary>
         private string GetStrAddSpace(string sChk, int nLen) {
-            string sRet = "";
-            sRet = sChk;
+            string sRet = sChk;
             for (int i = this.GetShiftJisBytes(sRet); i < nLen; i++) {
                 sRet += " ";
             }
@@ -148,8 +147,7 @@ namespace VX80App {
                 numBoxATS25.Value = SoLoad.ATS25;
                 numBoxATS30.Value = SoLoad.ATS30;
 
-                int nTmp = 0;
-                nTmp = SoLoad.ATS38;
+                int nTmp = SoLoad.ATS38;
                 // ATS38 maps onto the combo index: 0 to 7 pass through, 8 and above move down by 2
                 // (10 becomes 8), and 16 goes to index 12 rather than 14.
                 if (nTmp == 16) {
