@@ -25,7 +25,7 @@ namespace VX80App
 
 			pb_bExec = true;
 			pb_sWaitString = "";
-			pb_nOverResults = 0;
+			pb_nOverResults = OverResults.NOT_OVER;
 			pb_bHiddenEx = true;
 			try
 			{
@@ -40,7 +40,7 @@ namespace VX80App
 			// These wait fields and flags are reset whether the command succeeded or threw, so the
 			// next command starts clean and pb_bExec is always released.
 			pb_sWaitString = "";
-			pb_nOverResults = 0;
+			pb_nOverResults = OverResults.NOT_OVER;
 			pb_bHiddenEx = false;
 			pb_bExec = false;
 
@@ -90,7 +90,7 @@ namespace VX80App
 
 			pb_bExec = true;
 			pb_sWaitString = "";
-			pb_nOverResults = 0;
+			pb_nOverResults = OverResults.NOT_OVER;
 			pb_bHiddenEx = true;
 			try
 			{
@@ -127,7 +127,7 @@ namespace VX80App
 				MessageBox.Show(e.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			pb_sWaitString = "";
-			pb_nOverResults = 0;
+			pb_nOverResults = OverResults.NOT_OVER;
 			pb_bHiddenEx = false;
 			pb_bExec = false;
 			return nRet;
@@ -162,7 +162,7 @@ namespace VX80App
 
 			pb_bExec = true;
 			pb_sWaitString = "";
-			pb_nOverResults = 0;
+			pb_nOverResults = OverResults.NOT_OVER;
 			pb_bHiddenEx = true;
 			pb_nWaitNum = -1;
 			pb_bHexWait = false;
@@ -181,7 +181,7 @@ namespace VX80App
 			{
 			}
 			pb_sWaitString = "";
-			pb_nOverResults = 0;
+			pb_nOverResults = OverResults.NOT_OVER;
 			pb_bHiddenEx = false;
 			pb_bExec = false;
 		}
@@ -207,7 +207,7 @@ namespace VX80App
 
 			pb_bExec = true;
 			pb_sWaitString = "";
-			pb_nOverResults = 0;
+			pb_nOverResults = OverResults.NOT_OVER;
 			pb_nWaitNum = -1;
 			pb_bHexWait = false;
 			try
@@ -226,7 +226,7 @@ namespace VX80App
 			{
 			}
 			pb_sWaitString = "";
-			pb_nOverResults = 0;
+			pb_nOverResults = OverResults.NOT_OVER;
 			pb_bHiddenEx = false;
 			pb_bWaitDTMF28 = false;
 			pb_bExec = false;
@@ -250,7 +250,7 @@ namespace VX80App
 			pb_bExec = true;
 			pb_StopReq = StopReqStat.Off;
 			pb_sWaitString = "";
-			pb_nOverResults = 0;
+			pb_nOverResults = OverResults.NOT_OVER;
 
 			
 			// The form values are read into a new settings object before the busy state is used
@@ -324,7 +324,7 @@ namespace VX80App
 					bWriteStart = true;
 					pb_bMaxResSpeed = true;
 					pb_sWaitString = "";
-					pb_nOverResults = 0;
+					pb_nOverResults = OverResults.NOT_OVER;
 					pb_nWaitNum = -1;
 					pb_bHexWait = false;
 					pb_bWaitDTMF28 = false;
@@ -784,7 +784,7 @@ namespace VX80App
 			// Otherwise pb_bHidden is cleared here.
 			if ( bChgRate == true ) pb_nInt = nRate; else pb_bHidden = false;
 			pb_sWaitString = "";
-			pb_nOverResults = 0;
+			pb_nOverResults = OverResults.NOT_OVER;
 
 			if ( bInit )
 			{

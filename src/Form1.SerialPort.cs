@@ -822,7 +822,7 @@ namespace VX80App
 			// The wait state is cleared even after an exception, so a late reply cannot change a
 			// finished request.
 			pb_sWaitString = "";
-			pb_nOverResults = 0;
+			pb_nOverResults = OverResults.NOT_OVER;
 			Application.DoEvents();
 			return bRet;
 		}
