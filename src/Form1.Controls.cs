@@ -295,7 +295,7 @@ namespace VX80App
 		}
 
 		// COMポートが開いている
-		private void ChgCtrlsEnabled(bool bEnabled)
+		private void ChgPortCtrlsEnabled(bool bEnabled)
 		{
 			cmbBoxPort.Enabled = !bEnabled;
 			btnClosePort.Enabled = bEnabled;
@@ -303,7 +303,7 @@ namespace VX80App
 			btnSend.Enabled = bEnabled;
 		}
 		// VX-80が応答した
-		private void ChgCtrlsEnabled1(bool bEnabled)
+		private void ChgDeviceCtrlsEnabled(bool bEnabled)
 		{
 			btnSet.Enabled = bEnabled;
 			chgSerRateToolStripMenuItem.Enabled = bEnabled;
@@ -312,7 +312,7 @@ namespace VX80App
 			btnLastVTS.Enabled = bEnabled;
 		}
 		// フォームに設定が読み込まれた（コピー機能も）
-		private void ChgCtrlsEnabled2(bool bEnabled)
+		private void ChgSettingCtrlsEnabled(bool bEnabled)
 		{
 			panelNoDip.Enabled = bEnabled;
 			panelDip.Enabled = bEnabled;

@@ -278,7 +278,7 @@ namespace VX80App
 				}
 				ChgProgressBarStat( true, BAR_CONN_CHK_FIN, N_MAX_PAGE * 2, true );
 
-				ChgCtrlsEnabled1( bInit );
+				ChgDeviceCtrlsEnabled( bInit );
 
 				SettingObj soVX80 = AppOrg.NewInitSetObj();
 				pb_bHidden = true;

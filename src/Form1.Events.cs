@@ -225,8 +225,8 @@ namespace VX80App
         {
             if (pb_bExec) { Console.Beep(); return; }
             ComPortClose(true, true);
-            ChgCtrlsEnabled(false);
-            ChgCtrlsEnabled1(false);
+            ChgPortCtrlsEnabled(false);
+            ChgDeviceCtrlsEnabled(false);
             this.Refresh();
         }
         private void btnSend_Click(object sender, EventArgs e)
@@ -250,7 +250,7 @@ namespace VX80App
         {
             if (!serialPort1.IsOpen)
             {
-                ChgCtrlsEnabled(false);
+                ChgPortCtrlsEnabled(false);
                 MessageBox.Show("この操作は先にCOMポートを開いてから行ってください。 ", this.ProductName
                     , MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;

@@ -574,8 +574,8 @@ namespace VX80App
 				{
 					ComPortClose(false, false);
 
-					ChgCtrlsEnabled(false);
-					ChgCtrlsEnabled1(false);
+					ChgPortCtrlsEnabled(false);
+					ChgDeviceCtrlsEnabled(false);
 					this.Refresh();
 				}
 
@@ -615,10 +615,10 @@ namespace VX80App
 
 					ChgProgressBarStat(true, BAR_CONN_CHK_FIN, 100, true);
 
-					ChgCtrlsEnabled(true);
+					ChgPortCtrlsEnabled(true);
 					// The basic controls are re-enabled regardless of the outcome, but the
 					// device-dependent ones only on a successful connection check.
-					ChgCtrlsEnabled1(bRet);
+					ChgDeviceCtrlsEnabled(bRet);
 
 					if (bRet)
 					{
@@ -668,7 +668,7 @@ namespace VX80App
 							if (bRet)
 							{
 								//各種コントロールの入力を許可（コピー機能用の情報も同期する）
-								ChgCtrlsEnabled2(true);
+								ChgSettingCtrlsEnabled(true);
 
 								// 読込元を表示する
 								toolStripStatusLblNoLoad.Text = "Last loaded：本体から";
@@ -709,7 +709,7 @@ namespace VX80App
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				ChgCtrlsEnabled(serialPort1.IsOpen);
+				ChgPortCtrlsEnabled(serialPort1.IsOpen);
 			}
 			// The wait and state fields are reset here on every exit path so that the next
 			// operation starts clean.

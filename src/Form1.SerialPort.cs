@@ -1105,9 +1105,9 @@ namespace VX80App
 
 			#region ここからフォーム中身の初期化＆バックアップからファイル読み込み
 
-			ChgCtrlsEnabled(false);
-			ChgCtrlsEnabled1(false);
-			ChgCtrlsEnabled2(false);
+			ChgPortCtrlsEnabled(false);
+			ChgDeviceCtrlsEnabled(false);
+			ChgSettingCtrlsEnabled(false);
 
 			string sFileName = ChkAppFileOpn();
 

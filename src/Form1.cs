@@ -590,7 +590,7 @@ namespace VX80App {
                                         SetCurOpenFile("");
                                         toolStripStatusLblNoLoad.Text = "フォームに設定は読み込まれていません";
                                     }
-                                    ChgCtrlsEnabled2(true);
+                                    ChgSettingCtrlsEnabled(true);
                                 }
                             }
 
