@@ -18,8 +18,8 @@ namespace VX80App
 		private const string BAR_CONN_CHK_FIN = "VX-80の接続確認 完了";
 		private const string BAR_SET_READING = "本体から設定読込中...";
 		private const string BAR_SET_READ_FIN = "本体から設定読込 完了";
-		private const string BAR_SET_READING2 = "VX-80の現在設定を確認中...";
-		private const string BAR_SET_READ_FIN2 = "VX-80の現在設定の確認 完了";
+		private const string BAR_CUR_SET_CHKING = "VX-80の現在設定を確認中...";
+		private const string BAR_CUR_SET_CHK_FIN = "VX-80の現在設定の確認 完了";
 		private const string BAR_SET_WRITING = "VX-80へ設定書込中...";
 		private const string BAR_SET_WRITE_FIN = "VX-80へ設定書込 完了";
 		// Webページ

@@ -287,14 +287,14 @@ namespace VX80App
 					AddRecievedData(">> VX-80の接続確認 完了\n");
 
 					AddRecievedData(">> 現在設定の確認 開始\n");
-					ChgProgressBarStat( true, BAR_SET_READING2, 0, true );
+					ChgProgressBarStat( true, BAR_CUR_SET_CHKING, 0, true );
 					// ChkWriteBefore returns 0 to mean failure. Any other value is kept and used
 					// as the rate after a successful S41 change.
 					nRate = ChkWriteBefore( so );
 					if ( nRate == 0 ) bInit = false;
 
 					if (bInit)
-						bInit = GetRD0Data( ref soVX80, BAR_SET_READING2 );	//現在設定取得
+						bInit = GetRD0Data( ref soVX80, BAR_CUR_SET_CHKING );	//現在設定取得
 					
 					if (!bInit)
 					{
@@ -303,8 +303,8 @@ namespace VX80App
 						else
 							MessageBox.Show( "VX-80の現在設定を確認できませんでした。 ", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning );
 					}
-					ChgProgressBarStat( true, BAR_SET_READING2, 100, true );
-					ChgProgressBarStat( true, BAR_SET_READ_FIN2, 100, true );
+					ChgProgressBarStat( true, BAR_CUR_SET_CHKING, 100, true );
+					ChgProgressBarStat( true, BAR_CUR_SET_CHK_FIN, 100, true );
 
 					if (bInit)
 					{

@@ -401,7 +401,7 @@ namespace VX80App
 				string sPrefix = "";
 				string sPrefix2 = "";
 
-				string sc1;
+				string sCmd;
 				int i;
 				if (bRet)
 				{
@@ -413,8 +413,8 @@ namespace VX80App
 					for (i=0; i<80; i++)
 					{
 						pb_bWaitDTMF28 = true;
-						sc1 = sPrefix + i.ToString() + "?";
-						bRet = WriteNeedResult2(2, sc1, zeroBytes, AppOrg.DTMF28_1230_OK_DAMMY, 3000, 2);
+						sCmd = sPrefix + i.ToString() + "?";
+						bRet = WriteNeedResult2(2, sCmd, zeroBytes, AppOrg.DTMF28_1230_OK_DAMMY, 3000, 2);
 						pb_bWaitDTMF28 = false;
 						if (bRet == false)
 						{
@@ -463,8 +463,8 @@ namespace VX80App
 						for (i=0; i<16; i++)
 						{
 							pb_nWaitNum = 0;
-							sc1 = sPrefix + i.ToString() + "?";
-							bRet = WriteNeedResult2(2, sc1, zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
+							sCmd = sPrefix + i.ToString() + "?";
+							bRet = WriteNeedResult2(2, sCmd, zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 							if (bRet == false)
 							{
 								break;
@@ -519,8 +519,8 @@ namespace VX80App
 					sPrefix = "AT!W=";
 					for (i=0; i<16; i++)
 					{
-						sc1 = sPrefix + i.ToString();
-						bRet = WriteNeedResult2(2, sc1, zeroBytes, "OK", 3000, 2);
+						sCmd = sPrefix + i.ToString();
+						bRet = WriteNeedResult2(2, sCmd, zeroBytes, "OK", 3000, 2);
 						if (bRet)
 						{
 							pb_nWaitNum = 1;
@@ -629,8 +629,8 @@ namespace VX80App
 									for (j=0; j<32; j++)
 									{
 										pb_nWaitNum = 0;
-										sc1 = sPrefix2 + j.ToString() + "?";
-										bRet = WriteNeedResult2(2, sc1, zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
+										sCmd = sPrefix2 + j.ToString() + "?";
+										bRet = WriteNeedResult2(2, sCmd, zeroBytes, AppOrg.NUM_1230_OK_DAMMY, 3000, 2);
 										if (bRet == false)
 										{
 											break;
@@ -759,7 +759,7 @@ namespace VX80App
 				{
 					nDelay = 14;
 				}
-				int nRetry2 = (nWaitTime + 5000) / nDelay;
+				int nPollMax = (nWaitTime + 5000) / nDelay;
 
 				timer1.Enabled = false;
 				Application.DoEvents();
@@ -790,7 +790,7 @@ namespace VX80App
 				// The loop leaves as soon as pb_sWaitString is replaced by a result code; the code
 				// is set outside this method, since the loop itself only sleeps and pumps
 				// messages.
-				while (pb_sWaitString == sWait && (i < nRetry2))
+				while (pb_sWaitString == sWait && (i < nPollMax))
 				{
 					System.Threading.Thread.Sleep(nDelay);
 					Application.DoEvents();
