@@ -270,13 +270,13 @@ namespace VX80App
 
 			try
 			{
-				ChgProgressBarStat(true, BAR_CONN_CHKING, N_MAX_PAGE, true);
+				ChgProgressBarStat(true, BAR_CONN_CHKING, 50, true);
 				bInit = Chk1230AndGetVer();
 				if (bInit == false)
 				{
 					MessageBox.Show( "COMポートに接続されているVX-80が認識できません。\n接続ケーブル、電源等を確認してください。", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning );
 				}
-				ChgProgressBarStat( true, BAR_CONN_CHK_FIN, N_MAX_PAGE * 2, true );
+				ChgProgressBarStat( true, BAR_CONN_CHK_FIN, 100, true );
 
 				ChgDeviceCtrlsEnabled( bInit );
 

@@ -584,7 +584,7 @@ namespace VX80App
 				if (ComPortOpen(cmbBoxPort.Text, nRate) == 1)
 				{// ポートが正常に開かれたらVX-80からの応答を確認する
 					// 接続確認のメーターを表示する
-					ChgProgressBarStat(true, BAR_CONN_CHKING, N_MAX_PAGE, true);
+					ChgProgressBarStat(true, BAR_CONN_CHKING, 50, true);
 
 					// 設定読込中にメッセージ出力可能状態にする
 					pb_bHidden = true;
